@@ -72,3 +72,15 @@ public class Toast
 
 
 }
+
+
+/// <summary>
+/// Toast's window: shown without taking the focus from the form being worked in.
+/// </summary>
+public class ToastForm : Form
+{
+    protected override bool ShowWithoutActivation
+    {
+        get { return true; }
+    }
+}

@@ -58,4 +58,11 @@ namespace Cynobex
         public int Number { get; set; }
         public System.Text.Encoding Encoding { get; set; }
     }
+
+    public interface IFooEncoding
+    {
+        string Name { get; set; }
+        int Number { get; set; }
+        System.Text.Encoding Encoding { get; set; }
+    }
 }

@@ -24,4 +24,10 @@ namespace Cynobex
         public string Name { get; set; }
         public string Code { get; set; }
     }
+
+    public interface IFooLineFormat
+    {
+        string Name { get; set; }
+        string Code { get; set; }
+    }
 }

@@ -130,7 +130,7 @@ namespace Cynobex
             syntaxBox.SmoothScroll = Properties.FooSettings.Default.SmoothScrolling;
 
             syntaxBox.SplitView = Properties.FooSettings.Default.SplitView;
-            syntaxBox.ChildBorderStyle = BorderStyle.None;
+            syntaxBox.ChildBorderStyle = Alsing.Windows.Forms.BorderStyle.None;
 
             switch (Properties.FooSettings.Default.IndentionType)
             {
@@ -569,11 +569,11 @@ namespace Cynobex
 
             if(CurrentScope == "PHP")
             {
-                foreach (string f in Ac.PHP)
+                foreach (string f in Autocompleters.PhpLines)
                 {
                     if(f.StartsWith(CurrentWord.Text.Trim()))
                     {
-                        // Entries in Ac.PHP have the form "name=description". The split is limited
+                        // Entries in Autocompleters.PhpLines have the form "name=description". The split is limited
                         // to 2, so '=' inside the description survives, and " - " in the
                         // description becomes a line break in the tooltip.
                         string[] arr = f.Split(new char[]{'='}, 2);
@@ -594,7 +594,7 @@ namespace Cynobex
             }
             else if (CurrentScope == "HTML Style")
             {
-                foreach (string f in Ac.CSS1)
+                foreach (string f in Autocompleters.CSS1)
                 {
                     if(f.StartsWith(CurrentWord.Text.Trim()))
                     {
@@ -611,15 +611,15 @@ namespace Cynobex
                 string cssPropName = CurrentWord.Row.Text.IndexOf(':') > -1
                                          ? CurrentWord.Row.Text.Split(':')[0].Trim()
                                          : CurrentWord.Row.Text.Trim().Trim(':');
-                if (Ac.CSS2.ContainsKey(cssPropName))
+                if (Autocompleters.CSS2.ContainsKey(cssPropName))
                 {
-                    foreach(string f in Ac.CSS2[cssPropName])
-                        syntaxBox.AutoListAdd(f, " " + f + ";", "", 2);
+                    foreach(string f in Autocompleters.CSS2[cssPropName])
+                        syntaxBox.AutoListAdd(f, (CurrentWord.Text == ":" ? ": " : " ") + f + ";", "", 2);
                 }
             }
             else if (CurrentScope == "JavaScript" || CurrentScope == "HTML JavaScript")
             {
-                foreach (string f in Ac.JS)
+                foreach (string f in Autocompleters.JavaScriptLines)
                 {
                     if(f.StartsWith(CurrentWord.Text.Trim()))
                         syntaxBox.AutoListAdd(f, 0);

@@ -424,12 +424,12 @@ namespace Cynobex
                 {
                     this.shellTreeView2.Invoke(new Action(() =>
                     {
-                        shellTreeView2.AddNode(file);
+                        shellTreeView2.AddNode(file, false);
                     }));
                 }
                 else
                 {
-                    this.shellTreeView2.AddNode(file);
+                    this.shellTreeView2.AddNode(file, false);
                 }
 
             }

@@ -1,0 +1,37 @@
+using System.IO;
+using Xunit;
+
+namespace Cynobex.Tests
+{
+	/// <summary>
+	/// The editor's Beautify menu item, running misc/jsInterop.js (js-beautify) through ScriptEngine.
+	/// </summary>
+	public class BeautifyTests
+	{
+		static FrmEditor Open(string name, string text)
+		{
+			MainForm main = App.Main;
+			string file = Path.Combine(App.NewFolder(), name);
+			File.WriteAllText(file, text);
+			API.OpenDocument(file);
+			return API.ActiveEditor;
+		}
+
+		[Fact]
+		public void BeautifiesWholeCssFile()
+		{
+			FrmEditor editor = Open("messy.css", "a{color:red;margin:0}b{padding:0}");
+			editor.contextMenu1.Items["mnBeutify"].PerformClick();
+			Assert.Equal("a {\n    color: red;\n    margin: 0\n}\n\nb {\n    padding: 0\n}", editor.syntaxBox.Document.Text);
+		}
+
+		[Fact]
+		public void BeautifiesSelectionOnly()
+		{
+			FrmEditor editor = Open("messy.html", "<p>keep</p><b>x</b>\n<div><ul><li>a</li></ul></div>");
+			editor.syntaxBox.Selection.Bounds.SetBounds(0, 1, 30, 1);
+			editor.contextMenu1.Items["mnBeutify"].PerformClick();
+			Assert.Equal("<p>keep</p><b>x</b>\n<div>\n    <ul>\n        <li>a</li>\n    </ul>\n</div>", editor.syntaxBox.Document.Text);
+		}
+	}
+}

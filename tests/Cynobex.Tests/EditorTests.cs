@@ -1,0 +1,162 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Alsing.SourceCode;
+using Xunit;
+
+namespace Cynobex.Tests
+{
+	/// <summary>
+	/// Editing, saving, find/replace, bookmarks, Go to line and the Ctrl+Space list of FrmEditor on the
+	/// stubs/SyntaxBox editor control.
+	/// </summary>
+	public class EditorTests
+	{
+		static FrmEditor Open(string name, string text)
+		{
+			MainForm main = App.Main;
+			string file = Path.Combine(App.NewFolder(), name);
+			File.WriteAllText(file, text);
+			API.OpenDocument(file);
+			return API.ActiveEditor;
+		}
+
+		static void Caret(FrmEditor editor, int column, int row)
+		{
+			editor.syntaxBox.Selection.Bounds = new TextRange(column, row, column, row);
+		}
+
+		// A key pressed in the control's text box, as the keyboard sends it.
+		static void Key(FrmEditor editor, Keys keys)
+		{
+			Control box = editor.syntaxBox.Controls.OfType<RichTextBox>().Single();
+			typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(keys) });
+		}
+
+		static Form Dialog(string title)
+		{
+			return Application.OpenForms.Cast<Form>().Last(f => f.Text == title && f.Visible);
+		}
+
+		static string Complete(string name, string text, int column, int row)
+		{
+			for (int i = 0; i < 100 && Autocompleters.JavaScriptLines == null; i++)
+				Thread.Sleep(50);
+			FrmEditor editor = Open(name, text);
+			Caret(editor, column, row);
+			Key(editor, Keys.Control | Keys.Space);
+			Assert.True(editor.syntaxBox.AutoListVisible);
+			Key(editor, Keys.Return);
+			return editor.syntaxBox.Document.Lines[row];
+		}
+
+		[Fact]
+		public void EditsUndoesAndSavesAFile()
+		{
+			FrmEditor editor = Open("a.php", "<?php\necho 1;\n");
+			Caret(editor, 5, 1);
+			editor.syntaxBox.Selection.Text = "2";
+			Assert.Equal("*a.php", editor.Text);
+			editor.syntaxBox.Undo();
+			Assert.Equal("echo 1;", editor.syntaxBox.Document.Lines[1]);
+			editor.syntaxBox.Redo();
+			API.SaveDocument();
+			Assert.Equal("<?php\necho 21;\n", File.ReadAllText(editor.FilePath));
+			Assert.Equal("a.php", editor.Text);
+		}
+
+		[Fact]
+		public void FindsAndFindsNext()
+		{
+			FrmEditor editor = Open("a.css", "a { color: red; }\nb { color: blue; }\n");
+			editor.contextMenu1.Items["mnFind"].PerformClick();
+			Form find = Dialog("Find");
+			find.Controls["txtFind"].Text = "COLOR";
+			((Button)find.AcceptButton).PerformClick();
+			Assert.Equal(0, editor.syntaxBox.Caret.CurrentWord.Row.Index);
+			editor.syntaxBox.FindNext();
+			Assert.Equal("color", editor.syntaxBox.Selection.Text);
+			Assert.Equal(1, editor.syntaxBox.Selection.Bounds.FirstRow);
+			find.Hide();
+		}
+
+		[Fact]
+		public void ReplacesOneAndAll()
+		{
+			FrmEditor editor = Open("a.js", "x = 1; x = 2; x = 3;");
+			editor.contextMenu1.Items["mnReplace"].PerformClick();
+			Form replace = Dialog("Replace");
+			replace.Controls["txtFind"].Text = "x";
+			replace.Controls["txtReplace"].Text = "y";
+			((Button)replace.Controls["btnFindNext"]).PerformClick();
+			((Button)replace.Controls["btnReplace"]).PerformClick();
+			Assert.Equal("y = 1; x = 2; x = 3;", editor.syntaxBox.Document.Text);
+			((Button)replace.Controls["btnReplaceAll"]).PerformClick();
+			Assert.Equal("y = 1; y = 2; y = 3;", editor.syntaxBox.Document.Text);
+			replace.Hide();
+		}
+
+		[Fact]
+		public void BookmarksFollowEditsAndAreVisitedInTurn()
+		{
+			FrmEditor editor = Open("a.js", "a\nb\nc\nd\ne");
+			Caret(editor, 0, 1);
+			editor.contextMenu1.Items["mnToggleBookmark"].PerformClick();
+			Caret(editor, 0, 3);
+			editor.contextMenu1.Items["mnToggleBookmark"].PerformClick();
+			Caret(editor, 0, 0);
+			editor.syntaxBox.Selection.Text = "new\n";
+			editor.contextMenu1.Items["mnNextBookmark"].PerformClick();
+			Assert.Equal("b", editor.syntaxBox.Caret.CurrentWord.Text);
+			editor.contextMenu1.Items["mnNextBookmark"].PerformClick();
+			Assert.Equal("d", editor.syntaxBox.Caret.CurrentWord.Text);
+			editor.contextMenu1.Items["mnPreviousBookmark"].PerformClick();
+			Assert.Equal("b", editor.syntaxBox.Caret.CurrentWord.Text);
+		}
+
+		[Fact]
+		public void GoesToLine()
+		{
+			FrmEditor editor = Open("a.php", "one\ntwo\nthree\n");
+			editor.contextMenu1.Items["mnGoto"].PerformClick();
+			Form go = Dialog("Go To Line");
+			((NumericUpDown)go.Controls["numLine"]).Value = 3;
+			((Button)go.AcceptButton).PerformClick();
+			Assert.Equal("three", editor.syntaxBox.Caret.CurrentWord.Text);
+		}
+
+		[Fact]
+		public void ScopeFollowsTheTextAroundTheCaret()
+		{
+			FrmEditor editor = Open("a.php", "<p>\n<?php $a; ?>\n<style>p { color: red; }</style>\n<script>var a;</script>");
+			string[] expected = { "text", "PHP", "HTML Style", "HTML Style Value", "HTML JavaScript", "text" };
+			int[,] at = { { 1, 0 }, { 8, 1 }, { 10, 2 }, { 18, 2 }, { 10, 3 }, { 23, 3 } };
+			for (int i = 0; i < expected.Length; i++)
+			{
+				Caret(editor, at[i, 0], at[i, 1]);
+				Assert.Equal(expected[i], editor.CurrentScope);
+			}
+		}
+
+		[Fact]
+		public void CompletesPhpFunctions()
+		{
+			Assert.Equal("strlen", Complete("a.php", "<?php\nstrl\n", 4, 1));
+		}
+
+		[Fact]
+		public void CompletesCssPropertiesAndValues()
+		{
+			Assert.Equal("    background: ;", Complete("a.css", "b {\n    backg;\n}", 9, 1));
+			Assert.Equal("    display: none;", Complete("a.css", "b {\n    display:\n}", 12, 1));
+		}
+
+		[Fact]
+		public void CompletesJavaScriptNames()
+		{
+			Assert.Equal("    document", Complete("a.js", "function f() {\n    docu\n}", 8, 1));
+		}
+	}
+}

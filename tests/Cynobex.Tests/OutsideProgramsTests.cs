@@ -1,0 +1,155 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Cynobex.Properties;
+using Xunit;
+
+namespace Cynobex.Tests
+{
+	public class OutsideProgramsTests
+	{
+		static bool Until(Func<bool> done)
+		{
+			for (int i = 0; i < 50 && !done(); i++)
+				Thread.Sleep(100);
+			return done();
+		}
+
+		static string Source([CallerFilePath] string file = "")
+		{
+			return file;
+		}
+
+		static bool Listening(int port)
+		{
+			try { new TcpClient("localhost", port).Close(); return true; }
+			catch (SocketException) { return false; }
+		}
+
+		[Fact]
+		public void OpenedFilesAreSavedBackInTheirEncoding()
+		{
+			App.Main.ToString();
+			string dir = App.NewFolder();
+			foreach (Encoding enc in new Encoding[] { new UTF8Encoding(false), new UTF8Encoding(true), Encoding.Unicode })
+			{
+				string file = Path.Combine(dir, enc.WebName + enc.GetPreamble().Length + ".txt");
+				File.WriteAllText(file, "café", enc);
+				API.OpenDocument(file);
+				Assert.Equal("café", API.ActiveEditor.syntaxBox.Document.Text);
+				API.ActiveEditor.syntaxBox.Document.Text = "naïve";
+				API.SaveDocument();
+				Assert.Equal(enc.GetPreamble().Concat(enc.GetBytes("naïve")), File.ReadAllBytes(file));
+			}
+			API.CloseAllDocuments();
+		}
+
+		[Fact]
+		public void ProjectWithAutoStartServesItsPagesUntilStopped()
+		{
+			App.Main.ToString();
+			string dir = App.NewFolder();
+			File.WriteAllText(Path.Combine(dir, "index.php"), "<?php echo 6 * 7;");
+			FooSettings.Default.WebServerPort = 18080;
+			API.FrmProject.OpenProject(dir);
+			API.FrmProject.ProjectObj.AutoStartDevServer = true;
+			API.FrmProject.CloseProject();
+			API.FrmProject.OpenProject(dir);
+			Assert.True(Until(() => Listening(18080)));
+			Assert.Equal("42", new WebClient().DownloadString("http://localhost:18080/index.php"));
+			WebServer.Kill();
+			Assert.True(Until(() => !Listening(18080)));
+			API.FrmProject.CloseProject(true);
+		}
+
+		[Fact]
+		public void ExportedFolderBecomesAnArchiveOfItsFiles()
+		{
+			App.Main.ToString();
+			string dir = App.NewFolder(), zip = Path.Combine(App.NewFolder(), "out.7z");
+			File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
+			var timer = new System.Windows.Forms.Timer { Interval = 200 };
+			timer.Tick += (s, e) => {
+				Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == "Export folder archive");
+				if (f == null) return;
+				timer.Stop();
+				f.Controls.OfType<ComboBox>().First(c => c.Text.EndsWith(".7z")).Text = zip;
+				f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+			};
+			timer.Start();
+			FileSystemActions.ExportFolderArchive(dir);
+			Process p = Process.Start(new ProcessStartInfo("7z", "l \"" + zip + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+			Assert.Contains(" a.txt", p.StandardOutput.ReadToEnd());
+		}
+
+		[Fact]
+		public void FileCommandWritesItsOutputToTheConsole()
+		{
+			App.Main.ToString();
+			string dir = App.NewFolder(), file = Path.Combine(dir, "a.php");
+			File.WriteAllText(file, "<?php echo 1;");
+			API.FrmProject.OpenProject(dir);
+			API.OpenDocument(file);
+			Commands.RunCommand(new ProjectCommand { File = "php", Arguments = "-l {file}", WorkingDir = "", OutputToConsole = true });
+			Application.DoEvents();
+			Assert.Contains("No syntax errors detected in " + file, API.FrmConsole.Controls[0].Text);
+			API.FrmProject.CloseProject(true);
+		}
+
+		[Fact]
+		public void DevServerServesTheProjectUntilKilled()
+		{
+			App.Main.ToString();
+			string dir = App.NewFolder();
+			File.WriteAllText(Path.Combine(dir, "a.html"), "dev");
+			API.FrmProject.OpenProject(dir);
+			Tools.StartDevServer();
+			Assert.True(Until(() => Listening(8081)));
+			Assert.Equal("dev", new WebClient().DownloadString("http://localhost:8081/a.html"));
+			Tools.KillDevServer();
+			Assert.True(Until(() => !Listening(8081)));
+			API.FrmProject.CloseProject(true);
+		}
+
+		[Fact]
+		public void OpenConsoleStartsATerminalInTheProjectFolder()
+		{
+			App.Main.ToString();
+			string dir = App.NewFolder();
+			API.FrmProject.OpenProject(dir);
+			int[] before = Process.GetProcessesByName("xterm").Select(x => x.Id).ToArray();
+			Tools.OpenConsole();
+			Process term = null;
+			Until(() => (term = Process.GetProcessesByName("xterm").FirstOrDefault(x => !before.Contains(x.Id))) != null);
+			Process pwd = Process.Start(new ProcessStartInfo("readlink", "/proc/" + term.Id + "/cwd") { UseShellExecute = false, RedirectStandardOutput = true });
+			Assert.Equal(dir, pwd.StandardOutput.ReadToEnd().Trim());
+			term.Kill();
+			API.FrmProject.CloseProject(true);
+		}
+
+		[Fact]
+		public void UpdateCheckFollowsTheVersionServer()
+		{
+			FooSettings.Default.UseWebProxy = true;
+			FooSettings.Default.ProxyHost = "127.0.0.1";
+			FooSettings.Default.ProxyPort = 18181;
+			string script = Path.Combine(Path.GetDirectoryName(Source()), "../../stubs/VersionServer/version_server.py");
+			foreach (string version in new[] { "99.0", Application.ProductVersion })
+			{
+				Process server = Process.Start("python3", script + " " + version + " 18181");
+				Until(() => Listening(18181));
+				Assert.Equal(version == "99.0", Tools.NewVersionAvailable());
+				server.Kill();
+				server.WaitForExit();
+			}
+			FooSettings.Default.UseWebProxy = false;
+		}
+	}
+}
