@@ -42,8 +42,9 @@ namespace Cynobex
             }
 
             // PHP's -S host:port starts the built-in server and -t sets the document root.
-            // Example: -S localhost:8080 -t "C:\site".
-            string args = String.Format("-S {0}:{1} -t \"{2}\"", host, port, root); 
+            // Example: -S localhost:8080 -t "C:\site". The full path puts the project root's
+            // separators in the form PHP reads on this system.
+            string args = String.Format("-S {0}:{1} -t \"{2}\"", host, port, Path.GetFullPath(root)); 
             
             //start server
             try

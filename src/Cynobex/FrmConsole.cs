@@ -14,19 +14,15 @@ namespace Cynobex
 		public FrmConsole()
 		{
 			InitializeComponent();
-			// The handle is made on the thread that creates the form, so AddLines called from a
-			// worker thread can tell that it has to pass the text over to that thread.
-			CreateHandle();
 		}
 
+		/// <summary>
+		/// Sync, the web server and commands call this from worker threads too, so the text is
+		/// appended on the main form's thread, after the calls already queued there.
+		/// </summary>
 		public void AddLines(string Lines)
 		{
-			if (InvokeRequired)
-			{
-				BeginInvoke(new Action<string>(AddLines), Lines);
-				return;
-			}
-			txtOutput.AppendText(Lines + Environment.NewLine);
+			API.FrmMain.UiContext.Post(s => txtOutput.AppendText(Lines + Environment.NewLine), null);
 		}
 
 		private void FrmConsoleFormClosing(object sender, FormClosingEventArgs e)

@@ -2,6 +2,7 @@ namespace Cynobex
 {
 	using System;
 	using System.IO;
+	using System.Linq;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -19,7 +20,8 @@ namespace Cynobex
 		public FrmTemplates()
 		{
 			InitializeComponent();
-			foreach (string file in Directory.GetFiles(Path.Combine(Helpers.DATA_ROOT, "templates")))
+			// Sorted by name, as Windows lists a folder; other file systems give no order.
+			foreach (string file in Directory.GetFiles(Path.Combine(Helpers.DATA_ROOT, "templates")).OrderBy(f => f))
 			{
 				ListBoxItem item = new ListBoxItem();
 				item.Text = Path.GetFileName(file);

@@ -344,6 +344,12 @@ namespace Cynobex
 			this.MdiChildActivate += new EventHandler(this.MainFormMdiChildActivate);
 			this.Shown += new EventHandler(this.MainFormShown);
 			this.FormClosing += new FormClosingEventHandler(this.MainFormFormClosing);
+			// Mono raises no MdiChildActivate when the last document closes.
+			foreach (Control control in this.Controls)
+			{
+				if (control is MdiClient)
+					control.ControlRemoved += (s, e) => MainFormMdiChildActivate(s, e);
+			}
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

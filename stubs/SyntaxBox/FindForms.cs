@@ -43,6 +43,10 @@ namespace Alsing.Windows.Forms
                     Hide();
                 }
             };
+            VisibleChanged += (s, e) => {
+                if (!Visible)
+                    control.FocusText();
+            };
         }
 
         public string FindText
@@ -139,7 +143,7 @@ namespace Alsing.Windows.Forms
             btnGo.Click += (s, e) => {
                 control.ScrollIntoView((int)numLine.Value - 1);
                 Close();
-                control.Focus();
+                control.FocusText();
             };
             KeyDown += (s, e) => {
                 if (e.KeyCode == Keys.Escape)

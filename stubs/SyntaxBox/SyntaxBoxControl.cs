@@ -38,17 +38,25 @@ namespace Alsing.Windows.Forms
             autoList.Visible = false;
             autoList.TabStop = false;
             autoList.Size = new Size(260, 140);
-            autoList.SelectedIndexChanged += (s, e) => {
-                if (autoList.SelectedItem != null && autoList.Visible)
-                    autoListTip.Show(((AutoListItem)autoList.SelectedItem).ToolTip, autoList, autoList.Width + 2, 0);
-            };
+            autoList.SelectedIndexChanged += (s, e) => ShowAutoListTip();
             autoList.Click += (s, e) => Box.Focus();
             Controls.Add(autoList);
+            Disposed += (s, e) => {
+                if (findForm != null)
+                    findForm.Dispose();
+            };
         }
 
         internal RichTextBox Box
         {
             get { return document.Box; }
+        }
+
+        // Without a window manager nothing gives the keyboard back when a dialog goes.
+        internal void FocusText()
+        {
+            ((Form)TopLevelControl).Activate();
+            Box.Focus();
         }
 
         public SyntaxDocument Document
@@ -62,8 +70,6 @@ namespace Alsing.Windows.Forms
                 Controls.Add(Box);
                 autoList.BringToFront();
                 Box.KeyDown += BoxKeyDown;
-                Box.KeyUp += (s, e) => OnKeyUp(e);
-                Box.KeyPress += (s, e) => OnKeyPress(e);
                 Box.MouseDown += (s, e) => OnMouseDown(e);
                 Box.MouseUp += (s, e) => OnMouseUp(e);
                 Box.SelectionChanged += (s, e) => {
@@ -147,6 +153,33 @@ namespace Alsing.Windows.Forms
         /// a '{'.
         /// </summary>
         public IndentStyle Indent { get; set; }
+
+        // Windows Forms on .NET runs the shortcut keys of the focused control's ContextMenuStrip; Mono
+        // does not, so the control does it.
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (ContextMenuStrip != null && PerformShortcut(ContextMenuStrip.Items, keyData))
+                return true;
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        static bool PerformShortcut(ToolStripItemCollection items, Keys keys)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+                if (menuItem == null)
+                    continue;
+                if (menuItem.ShortcutKeys == keys && menuItem.Enabled)
+                {
+                    menuItem.PerformClick();
+                    return true;
+                }
+                if (PerformShortcut(menuItem.DropDownItems, keys))
+                    return true;
+            }
+            return false;
+        }
 
         void BoxKeyDown(object sender, KeyEventArgs e)
         {
@@ -233,7 +266,7 @@ namespace Alsing.Windows.Forms
         public void Delete()
         {
             if (Box.SelectionLength == 0)
-                Box.SelectionLength = 1;
+                Box.SelectionLength = string.CompareOrdinal(Box.Text, Box.SelectionStart, "\r\n", 0, 2) == 0 ? 2 : 1;
             Box.SelectedText = "";
         }
 
@@ -349,9 +382,8 @@ namespace Alsing.Windows.Forms
             if (AutoListAutoSelect && Caret.CurrentWord != null)
             {
                 string word = Caret.CurrentWord.Text.Trim();
-                for (int i = autoList.Items.Count - 1; i >= 0; i--)
-                    if (((AutoListItem)autoList.Items[i]).Text.StartsWith(word, StringComparison.OrdinalIgnoreCase))
-                        best = i;
+                while (best < autoList.Items.Count - 1 && !((AutoListItem)autoList.Items[best]).Text.StartsWith(word, StringComparison.OrdinalIgnoreCase))
+                    best++;
             }
             autoList.SelectedIndex = best;
         }
@@ -377,17 +409,27 @@ namespace Alsing.Windows.Forms
         public bool AutoListAutoSelect { get; set; }
 
         /// <summary>
-        /// The list shows only while it has entries.
+        /// The list shows only while it has entries; hiding it empties it, so it never shows stale ones.
         /// </summary>
         public bool AutoListVisible
         {
             get { return autoList.Visible; }
             set
             {
+                if (!value)
+                    autoList.Items.Clear();
                 autoList.Visible = value && autoList.Items.Count > 0;
-                if (!autoList.Visible)
-                    autoListTip.Hide(autoList);
+                ShowAutoListTip();
             }
+        }
+
+        // The selected entry's tooltip shows beside the list.
+        void ShowAutoListTip()
+        {
+            if (autoList.Visible && autoList.SelectedItem != null && ((AutoListItem)autoList.SelectedItem).ToolTip != "")
+                autoListTip.Show(((AutoListItem)autoList.SelectedItem).ToolTip, autoList, autoList.Width + 2, 0);
+            else
+                autoListTip.Hide(autoList);
         }
 
         TextPoint autoListPosition;
@@ -439,7 +481,7 @@ namespace Alsing.Windows.Forms.SyntaxBox
 
         int Index
         {
-            get { return control.Box.SelectionStart + control.Box.SelectionLength; }
+            get { return Math.Min(control.Box.SelectionStart + control.Box.SelectionLength, control.Box.TextLength); }
         }
 
         public TextPoint Position

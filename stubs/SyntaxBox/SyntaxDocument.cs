@@ -213,7 +213,8 @@ namespace Alsing.SourceCode
 
         internal static TextPoint PointOf(string text, int index)
         {
-            int start = text.LastIndexOf('\n', Math.Max(0, index - 1), index) + 1;
+            index = Math.Min(index, text.Length);
+            int start = index == 0 ? 0 : text.LastIndexOf('\n', index - 1) + 1;
             return new TextPoint(index - start, Count(text.Substring(0, start), '\n'));
         }
 

@@ -60,13 +60,13 @@ def sync(session, args):
         if m.strip():
             opts += " --exclude-glob " + q(m.strip())
     opts += " --dry-run" if "-preview" in switches else " -v"
+    if "-delete" in switches and mode != "both":
+        opts += " --delete"
     up = "mirror -R %s %s %s" % (opts, q(local), q(remote))
     down = "mirror %s %s %s" % (opts, q(remote), q(local))
     if mode == "both":
         print("Local '%s' <= => Remote '%s'" % (local, remote))
         return lftp(session, up + "; " + down)
-    if "-delete" in switches:
-        up, down = up.replace("mirror", "mirror --delete", 1), down.replace("mirror", "mirror --delete", 1)
     print("Local '%s' %s Remote '%s'" % (local, "=>" if mode == "remote" else "<=", remote))
     return lftp(session, up if mode == "remote" else down)
 

@@ -1,6 +1,8 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
-using Cynobex;
+using System.Xml.Linq;
+using Cynobex.Properties;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,7 +22,12 @@ namespace Cynobex.Tests
 			{
 				if (main == null)
 				{
-					Directory.SetCurrentDirectory(Path.GetDirectoryName(typeof(App).Assembly.Location));
+					Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+					// The test host has no entry assembly, so Mono's settings provider finds no config
+					// file: the program's defaults from Cynobex.exe.config are handed on here.
+					foreach (XElement e in XDocument.Load("Cynobex.exe.config").Descendants("setting"))
+						FooSettings.Default.Properties[(string)e.Attribute("name")].DefaultValue = (string)e.Attribute("serializeAs") == "Xml" ? e.Element("value").FirstNode.ToString() : e.Element("value").Value;
+					FooSettings.Default.Reload();
 					main = new MainForm();
 					main.Show();
 					Application.DoEvents();

@@ -11,6 +11,8 @@ namespace Cynobex.Tests
 		static FrmEditor Open(string name, string text)
 		{
 			MainForm main = App.Main;
+			// Helpers reads misc/jsInterop.js beside the running exe, here the test host's.
+			Helpers.JS_INTEROP = File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "misc", "jsInterop.js"));
 			string file = Path.Combine(App.NewFolder(), name);
 			File.WriteAllText(file, text);
 			API.OpenDocument(file);
@@ -32,6 +34,18 @@ namespace Cynobex.Tests
 			editor.syntaxBox.Selection.Bounds.SetBounds(0, 1, 30, 1);
 			editor.contextMenu1.Items["mnBeutify"].PerformClick();
 			Assert.Equal("<p>keep</p><b>x</b>\n<div>\n    <ul>\n        <li>a</li>\n    </ul>\n</div>", editor.syntaxBox.Document.Text);
+		}
+
+		[Fact]
+		public void ScriptErrorComesBackAsScriptException()
+		{
+			using (ScriptEngine eng = new ScriptEngine("jscript"))
+			{
+				ParsedScript script = eng.Parse("function f(text) {\n    return missing(text);\n}");
+				ScriptException e = Assert.Throws<ScriptException>(() => script.CallMethod("f", "x"));
+				Assert.Equal(2, e.Line);
+				Assert.Contains("missing", e.Description);
+			}
 		}
 	}
 }

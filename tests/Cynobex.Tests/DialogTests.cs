@@ -44,13 +44,13 @@ namespace Cynobex.Tests
 		}
 
 		/// <summary>
-		/// Opens dir as the project with a.txt in it, as the explorer's tree shows it.
+		/// Opens a new folder with one file in it as the project.
 		/// </summary>
-		static string Project()
+		static string Project(string file = "a.txt", string text = "abc")
 		{
 			MainForm main = App.Main;
 			string dir = App.NewFolder();
-			File.WriteAllText(Path.Combine(dir, "a.txt"), "abc");
+			File.WriteAllText(Path.Combine(dir, file), text);
 			API.FrmProject.OpenProject(dir);
 			return dir;
 		}
@@ -104,10 +104,8 @@ namespace Cynobex.Tests
 		[Fact]
 		public void TodoListOpensTheFileAtItsLine()
 		{
-			string dir = Project();
+			string dir = Project("index.php", "<?php\n\n// TODO: x\n");
 			string file = Path.Combine(dir, "index.php");
-			File.WriteAllText(file, "<?php\n\n// TODO: x\n");
-			ShadowTasks.ParseTodos();
 			Wait(() => ShadowTasks.Todos.ContainsKey(file + "|2"));
 			API.FrmTodo.Show();
 			ListBox list = Get<ListBox>(API.FrmTodo, "listBox1");
@@ -158,6 +156,7 @@ namespace Cynobex.Tests
 			frm.Controls.OfType<TextBox>().First().Text = "ABCD-1234";
 			bool told = false;
 			When<Form>(f => { told = true; f.Close(); });
+			frm.Show();
 			frm.AcceptButton.PerformClick();
 			Assert.True(told);
 			Assert.Equal("", FooSettings.Default.ProKey);

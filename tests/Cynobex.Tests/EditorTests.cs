@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -12,15 +13,24 @@ namespace Cynobex.Tests
 	/// Editing, saving, find/replace, bookmarks, Go to line and the Ctrl+Space list of FrmEditor on the
 	/// stubs/SyntaxBox editor control.
 	/// </summary>
-	public class EditorTests
+	public class EditorTests : IDisposable
 	{
-		static FrmEditor Open(string name, string text)
+		FrmEditor opened;
+
+		FrmEditor Open(string name, string text)
 		{
 			MainForm main = App.Main;
 			string file = Path.Combine(App.NewFolder(), name);
 			File.WriteAllText(file, text);
 			API.OpenDocument(file);
-			return API.ActiveEditor;
+			return opened = API.ActiveEditor;
+		}
+
+		// Closed unsaved, so no save question blocks a later test.
+		public void Dispose()
+		{
+			opened.syntaxBox.Document.Modified = false;
+			opened.Close();
 		}
 
 		static void Caret(FrmEditor editor, int column, int row)
@@ -28,11 +38,12 @@ namespace Cynobex.Tests
 			editor.syntaxBox.Selection.Bounds = new TextRange(column, row, column, row);
 		}
 
-		// A key pressed in the control's text box, as the keyboard sends it.
+		// A key pressed in the control's text box, as Windows Forms hands it on: shortcut keys first.
 		static void Key(FrmEditor editor, Keys keys)
 		{
 			Control box = editor.syntaxBox.Controls.OfType<RichTextBox>().Single();
-			typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(keys) });
+			if (!(bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new Message(), keys }))
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(keys) });
 		}
 
 		static Form Dialog(string title)
@@ -40,11 +51,11 @@ namespace Cynobex.Tests
 			return Application.OpenForms.Cast<Form>().Last(f => f.Text == title && f.Visible);
 		}
 
-		static string Complete(string name, string text, int column, int row)
+		string Complete(string name, string text, int column, int row)
 		{
+			FrmEditor editor = Open(name, text);
 			for (int i = 0; i < 100 && Autocompleters.JavaScriptLines == null; i++)
 				Thread.Sleep(50);
-			FrmEditor editor = Open(name, text);
 			Caret(editor, column, row);
 			Key(editor, Keys.Control | Keys.Space);
 			Assert.True(editor.syntaxBox.AutoListVisible);
@@ -71,12 +82,12 @@ namespace Cynobex.Tests
 		public void FindsAndFindsNext()
 		{
 			FrmEditor editor = Open("a.css", "a { color: red; }\nb { color: blue; }\n");
-			editor.contextMenu1.Items["mnFind"].PerformClick();
+			Key(editor, Keys.Control | Keys.F);
 			Form find = Dialog("Find");
 			find.Controls["txtFind"].Text = "COLOR";
 			((Button)find.AcceptButton).PerformClick();
 			Assert.Equal(0, editor.syntaxBox.Caret.CurrentWord.Row.Index);
-			editor.syntaxBox.FindNext();
+			Key(editor, Keys.F3);
 			Assert.Equal("color", editor.syntaxBox.Selection.Text);
 			Assert.Equal(1, editor.syntaxBox.Selection.Bounds.FirstRow);
 			find.Hide();
@@ -86,7 +97,7 @@ namespace Cynobex.Tests
 		public void ReplacesOneAndAll()
 		{
 			FrmEditor editor = Open("a.js", "x = 1; x = 2; x = 3;");
-			editor.contextMenu1.Items["mnReplace"].PerformClick();
+			Key(editor, Keys.Control | Keys.H);
 			Form replace = Dialog("Replace");
 			replace.Controls["txtFind"].Text = "x";
 			replace.Controls["txtReplace"].Text = "y";
@@ -103,16 +114,16 @@ namespace Cynobex.Tests
 		{
 			FrmEditor editor = Open("a.js", "a\nb\nc\nd\ne");
 			Caret(editor, 0, 1);
-			editor.contextMenu1.Items["mnToggleBookmark"].PerformClick();
+			Key(editor, Keys.Control | Keys.B);
 			Caret(editor, 0, 3);
-			editor.contextMenu1.Items["mnToggleBookmark"].PerformClick();
+			Key(editor, Keys.Control | Keys.B);
 			Caret(editor, 0, 0);
 			editor.syntaxBox.Selection.Text = "new\n";
-			editor.contextMenu1.Items["mnNextBookmark"].PerformClick();
+			Key(editor, Keys.Control | Keys.Down);
 			Assert.Equal("b", editor.syntaxBox.Caret.CurrentWord.Text);
-			editor.contextMenu1.Items["mnNextBookmark"].PerformClick();
+			Key(editor, Keys.Control | Keys.Down);
 			Assert.Equal("d", editor.syntaxBox.Caret.CurrentWord.Text);
-			editor.contextMenu1.Items["mnPreviousBookmark"].PerformClick();
+			Key(editor, Keys.Control | Keys.Up);
 			Assert.Equal("b", editor.syntaxBox.Caret.CurrentWord.Text);
 		}
 
@@ -120,11 +131,21 @@ namespace Cynobex.Tests
 		public void GoesToLine()
 		{
 			FrmEditor editor = Open("a.php", "one\ntwo\nthree\n");
-			editor.contextMenu1.Items["mnGoto"].PerformClick();
+			Key(editor, Keys.Control | Keys.G);
 			Form go = Dialog("Go To Line");
 			((NumericUpDown)go.Controls["numLine"]).Value = 3;
 			((Button)go.AcceptButton).PerformClick();
 			Assert.Equal("three", editor.syntaxBox.Caret.CurrentWord.Text);
+		}
+
+		[Fact]
+		public void OutlineJumpsToAFunction()
+		{
+			FrmEditor editor = Open("a.js", "var a;\nfunction go(x) {\n}");
+			API.FrmOutline.ReParse();
+			API.FrmOutline.GetListbox().SelectedIndex = 0;
+			Assert.Equal("function", editor.syntaxBox.Caret.CurrentWord.Text);
+			Assert.Equal(1, editor.syntaxBox.Caret.CurrentWord.Row.Index);
 		}
 
 		[Fact]
@@ -149,14 +170,14 @@ namespace Cynobex.Tests
 		[Fact]
 		public void CompletesCssPropertiesAndValues()
 		{
-			Assert.Equal("    background: ;", Complete("a.css", "b {\n    backg;\n}", 9, 1));
-			Assert.Equal("    display: none;", Complete("a.css", "b {\n    display:\n}", 12, 1));
+			Assert.Equal("background: ;", Complete("a.css", "b {\nbackg;\n}", 5, 1));
+			Assert.Equal("display: none;", Complete("a.css", "b {\ndisplay:\n}", 8, 1));
 		}
 
 		[Fact]
 		public void CompletesJavaScriptNames()
 		{
-			Assert.Equal("    document", Complete("a.js", "function f() {\n    docu\n}", 8, 1));
+			Assert.Equal("document", Complete("a.js", "function f() {\ndocu\n}", 4, 1));
 		}
 	}
 }

@@ -22,6 +22,12 @@ namespace Cynobex.Tests
 			return done();
 		}
 
+		// A terminal this process started is named by its path.
+		static int[] Xterms()
+		{
+			return Process.GetProcesses().Where(x => x.ProcessName.EndsWith("xterm")).Select(x => x.Id).ToArray();
+		}
+
 		static string Source([CallerFilePath] string file = "")
 		{
 			return file;
@@ -36,7 +42,7 @@ namespace Cynobex.Tests
 		[Fact]
 		public void OpenedFilesAreSavedBackInTheirEncoding()
 		{
-			App.Main.ToString();
+			Assert.NotNull(App.Main);
 			string dir = App.NewFolder();
 			foreach (Encoding enc in new Encoding[] { new UTF8Encoding(false), new UTF8Encoding(true), Encoding.Unicode })
 			{
@@ -54,7 +60,7 @@ namespace Cynobex.Tests
 		[Fact]
 		public void ProjectWithAutoStartServesItsPagesUntilStopped()
 		{
-			App.Main.ToString();
+			Assert.NotNull(App.Main);
 			string dir = App.NewFolder();
 			File.WriteAllText(Path.Combine(dir, "index.php"), "<?php echo 6 * 7;");
 			FooSettings.Default.WebServerPort = 18080;
@@ -72,7 +78,7 @@ namespace Cynobex.Tests
 		[Fact]
 		public void ExportedFolderBecomesAnArchiveOfItsFiles()
 		{
-			App.Main.ToString();
+			Assert.NotNull(App.Main);
 			string dir = App.NewFolder(), zip = Path.Combine(App.NewFolder(), "out.7z");
 			File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
 			var timer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -92,7 +98,7 @@ namespace Cynobex.Tests
 		[Fact]
 		public void FileCommandWritesItsOutputToTheConsole()
 		{
-			App.Main.ToString();
+			Assert.NotNull(App.Main);
 			string dir = App.NewFolder(), file = Path.Combine(dir, "a.php");
 			File.WriteAllText(file, "<?php echo 1;");
 			API.FrmProject.OpenProject(dir);
@@ -106,7 +112,7 @@ namespace Cynobex.Tests
 		[Fact]
 		public void DevServerServesTheProjectUntilKilled()
 		{
-			App.Main.ToString();
+			Assert.NotNull(App.Main);
 			string dir = App.NewFolder();
 			File.WriteAllText(Path.Combine(dir, "a.html"), "dev");
 			API.FrmProject.OpenProject(dir);
@@ -121,16 +127,16 @@ namespace Cynobex.Tests
 		[Fact]
 		public void OpenConsoleStartsATerminalInTheProjectFolder()
 		{
-			App.Main.ToString();
+			Assert.NotNull(App.Main);
 			string dir = App.NewFolder();
 			API.FrmProject.OpenProject(dir);
-			int[] before = Process.GetProcessesByName("xterm").Select(x => x.Id).ToArray();
+			int[] before = Xterms();
 			Tools.OpenConsole();
-			Process term = null;
-			Until(() => (term = Process.GetProcessesByName("xterm").FirstOrDefault(x => !before.Contains(x.Id))) != null);
-			Process pwd = Process.Start(new ProcessStartInfo("readlink", "/proc/" + term.Id + "/cwd") { UseShellExecute = false, RedirectStandardOutput = true });
+			int term = 0;
+			Until(() => (term = Xterms().Except(before).FirstOrDefault()) != 0);
+			Process pwd = Process.Start(new ProcessStartInfo("readlink", "/proc/" + term + "/cwd") { UseShellExecute = false, RedirectStandardOutput = true });
 			Assert.Equal(dir, pwd.StandardOutput.ReadToEnd().Trim());
-			term.Kill();
+			Process.GetProcessById(term).Kill();
 			API.FrmProject.CloseProject(true);
 		}
 
