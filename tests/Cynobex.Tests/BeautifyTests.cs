@@ -19,12 +19,20 @@ namespace Cynobex.Tests
 			return API.ActiveEditor;
 		}
 
+		static string Beautify(FrmEditor editor)
+		{
+			editor.contextMenu1.Items["mnBeutify"].PerformClick();
+			string text = editor.syntaxBox.Document.Text;
+			editor.syntaxBox.Document.Modified = false;
+			editor.Close();
+			return text;
+		}
+
 		[Fact]
 		public void BeautifiesWholeCssFile()
 		{
 			FrmEditor editor = Open("messy.css", "a{color:red;margin:0}b{padding:0}");
-			editor.contextMenu1.Items["mnBeutify"].PerformClick();
-			Assert.Equal("a {\n    color: red;\n    margin: 0\n}\n\nb {\n    padding: 0\n}", editor.syntaxBox.Document.Text);
+			Assert.Equal("a {\n    color: red;\n    margin: 0\n}\n\nb {\n    padding: 0\n}", Beautify(editor));
 		}
 
 		[Fact]
@@ -32,8 +40,7 @@ namespace Cynobex.Tests
 		{
 			FrmEditor editor = Open("messy.html", "<p>keep</p><b>x</b>\n<div><ul><li>a</li></ul></div>");
 			editor.syntaxBox.Selection.Bounds.SetBounds(0, 1, 30, 1);
-			editor.contextMenu1.Items["mnBeutify"].PerformClick();
-			Assert.Equal("<p>keep</p><b>x</b>\n<div>\n    <ul>\n        <li>a</li>\n    </ul>\n</div>", editor.syntaxBox.Document.Text);
+			Assert.Equal("<p>keep</p><b>x</b>\n<div>\n    <ul>\n        <li>a</li>\n    </ul>\n</div>", Beautify(editor));
 		}
 
 		[Fact]
