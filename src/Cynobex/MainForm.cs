@@ -250,7 +250,6 @@ namespace Cynobex
 			Item(mnFile, "Reload", API.ReloadDocument);
 			Item(mnFile, "Close", API.CloseDocument, Keys.Control | Keys.W);
 			Item(mnFile, "Close All", API.CloseAllDocuments);
-			this.documentItems = new ToolStripItem[] { mnFile.DropDownItems[6], mnFile.DropDownItems[7], mnFile.DropDownItems[11], mnFile.DropDownItems[12], mnFile.DropDownItems[13], mnFile.DropDownItems[14] };
 			mnFile.DropDownItems.Add(new ToolStripSeparator());
 			Item(mnFile, "Exit", this.Close);
 			// 
@@ -291,7 +290,7 @@ namespace Cynobex
 			Item(mnTools, "Stop dev server", Tools.KillDevServer);
 			mnTools.DropDownItems.Add(new ToolStripSeparator());
 			Item(mnTools, "Open console", Tools.OpenConsole);
-			Item(mnTools, "Colour picker", () => { if (API.ActiveEditor != null) Tools.OpenColorPicker(); });
+			ToolStripMenuItem mnColorPicker = Item(mnTools, "Colour picker", Tools.OpenColorPicker);
 			Item(mnTools, "Compare files...", Tools.ShowCompareFilesDialog);
 			Item(mnTools, "Check for updates", Tools.CheckForCynobexUpdates);
 			// 
@@ -300,6 +299,7 @@ namespace Cynobex
 			ToolStripMenuItem mnHelp = new ToolStripMenuItem("&Help");
 			Item(mnHelp, "About", () => new FrmAbout().ShowDialog(this));
 			this.mnLicesne = Item(mnHelp, "License", () => new FrmActivate().ShowDialog(this));
+			this.documentItems = new ToolStripItem[] { mnFile.DropDownItems[6], mnFile.DropDownItems[7], mnFile.DropDownItems[11], mnFile.DropDownItems[12], mnFile.DropDownItems[13], mnFile.DropDownItems[14], mnColorPicker };
 			this.projectItems = new ToolStripItem[] { mnFile.DropDownItems[1], mnFile.DropDownItems[9], mnFile.DropDownItems[10], mnProject };
 			this.menuStrip1.Items.AddRange(new ToolStripItem[] { mnFile, mnEdit, mnView, mnProject, mnTools, mnHelp });
 			this.menuStrip1.MdiWindowListItem = mnView;

@@ -15,22 +15,23 @@ namespace Cynobex.Tests
 	/// </summary>
 	public class EditorTests : IDisposable
 	{
-		FrmEditor opened;
-
 		FrmEditor Open(string name, string text)
 		{
 			MainForm main = App.Main;
 			string file = Path.Combine(App.NewFolder(), name);
 			File.WriteAllText(file, text);
 			API.OpenDocument(file);
-			return opened = API.ActiveEditor;
+			return API.ActiveEditor;
 		}
 
 		// Closed unsaved, so no save question blocks a later test.
 		public void Dispose()
 		{
-			opened.syntaxBox.Document.Modified = false;
-			opened.Close();
+			foreach (FrmEditor editor in App.Main.MdiChildren.OfType<FrmEditor>())
+			{
+				editor.syntaxBox.Document.Modified = false;
+				editor.Close();
+			}
 		}
 
 		static void Caret(FrmEditor editor, int column, int row)
