@@ -262,7 +262,7 @@ namespace Cynobex
 			// 
 			ToolStripMenuItem mnView = new ToolStripMenuItem("&View");
 			Item(mnView, "Project explorer", () => ShowToolWindow(API.FrmProject, DockPanelProject, FooSettings.Default.DockProjectForm), Keys.F2);
-			Item(mnView, "Outline", () => ShowToolWindow(API.FrmOutline, DockPanelOutline, FooSettings.Default.DockOutlineForm), Keys.F3);
+			Item(mnView, "Outline", () => ShowToolWindow(API.FrmOutline, DockPanelOutline, FooSettings.Default.DockOutlineForm), Keys.F4);
 			Item(mnView, "Working files", () => ShowToolWindow(API.FrmWorkingFiles, null, false), Keys.Control | Keys.Tab);
 			Item(mnView, "TODO list", () => ShowToolWindow(API.FrmTodo, null, false));
 			Item(mnView, "Console", () => ShowToolWindow(API.FrmConsole, null, false));

@@ -565,10 +565,16 @@ namespace Alsing.Windows.Forms.SyntaxBox
             this.control = control;
         }
 
+        // Mono's RichTextBox can throw when a mouse selection is replaced by several lines at once,
+        // so the selection is cleared first.
         public string Text
         {
             get { return control.Box.SelectedText; }
-            set { control.Box.SelectedText = value; }
+            set
+            {
+                control.Box.SelectedText = "";
+                control.Box.SelectedText = value;
+            }
         }
 
         public bool IsValid
