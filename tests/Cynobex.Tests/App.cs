@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Cynobex.Properties;
@@ -34,6 +36,21 @@ namespace Cynobex.Tests
 				}
 				return main;
 			}
+		}
+
+		/// <summary>
+		/// Lets the windows work until done holds, for 15 seconds at most.
+		/// </summary>
+		public static bool Wait(Func<bool> done)
+		{
+			for (int i = 0; i < 300 && !done(); i++) { Thread.Sleep(50); Application.DoEvents(); }
+			return done();
+		}
+
+		public static bool Listening(int port)
+		{
+			try { new TcpClient("localhost", port).Close(); return true; }
+			catch (SocketException) { return false; }
 		}
 
 		public static string NewFolder()

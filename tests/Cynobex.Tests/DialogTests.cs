@@ -38,11 +38,6 @@ namespace Cynobex.Tests
 			When<T>(f => { act(f); f.AcceptButton.PerformClick(); });
 		}
 
-		static void Wait(Func<bool> done)
-		{
-			for (int i = 0; i < 100 && !done(); i++) { Thread.Sleep(50); Application.DoEvents(); }
-		}
-
 		/// <summary>
 		/// Opens a new folder with one file in it as the project.
 		/// </summary>
@@ -106,7 +101,7 @@ namespace Cynobex.Tests
 		{
 			string dir = Project("index.php", "<?php\n\n// TODO: x\n");
 			string file = Path.Combine(dir, "index.php");
-			Wait(() => ShadowTasks.Todos.ContainsKey(file + "|2"));
+			App.Wait(() => ShadowTasks.Todos.ContainsKey(file + "|2"));
 			API.FrmTodo.Show();
 			ListBox list = Get<ListBox>(API.FrmTodo, "listBox1");
 			Assert.Equal("index.php (3): // TODO: x", list.Items[0].ToString());
@@ -125,7 +120,7 @@ namespace Cynobex.Tests
 			var cmd = new ProjectCommand { File = "/bin/echo", Arguments = "hello console", OutputToConsole = true };
 			ThreadPool.QueueUserWorkItem(s => Commands.RunCommand(cmd));
 			TextBox text = API.FrmConsole.Controls.OfType<TextBox>().First();
-			Wait(() => text.Text.Contains("hello console"));
+			App.Wait(() => text.Text.Contains("hello console"));
 			Assert.Contains("hello console", text.Text);
 		}
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Alsing.SourceCode;
 using Xunit;
@@ -55,8 +54,7 @@ namespace Cynobex.Tests
 		string Complete(string name, string text, int column, int row)
 		{
 			FrmEditor editor = Open(name, text);
-			for (int i = 0; i < 100 && Autocompleters.JavaScriptLines == null; i++)
-				Thread.Sleep(50);
+			App.Wait(() => Autocompleters.JavaScriptLines != null);
 			Caret(editor, column, row);
 			Key(editor, Keys.Control | Keys.Space);
 			Assert.True(editor.syntaxBox.AutoListVisible);

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,8 +11,7 @@ namespace Cynobex.Tests
 		public void StartSetsTheMainFormAndLoadsTheAutocompleteData()
 		{
 			Assert.Same(App.Main, API.FrmMain);
-			for (int i = 0; i < 100 && Autocompleters.JavaScriptLines == null; i++)
-				Thread.Sleep(50);
+			App.Wait(() => Autocompleters.JavaScriptLines != null);
 			Assert.NotEmpty(Autocompleters.PhpLines);
 		}
 
@@ -48,11 +46,7 @@ namespace Cynobex.Tests
 
 			API.FrmProject.OpenProject(dir);
 			API.OpenDocument(file);
-			for (int i = 0; i < 100 && !ShadowTasks.Todos.ContainsKey(file + "|1"); i++)
-			{
-				Thread.Sleep(50);
-				Application.DoEvents();
-			}
+			App.Wait(() => ShadowTasks.Todos.ContainsKey(file + "|1"));
 			Assert.Equal("// TODO: finish", ShadowTasks.Todos[file + "|1"]);
 			Assert.StartsWith(Path.GetFileName(dir), main.Text);
 

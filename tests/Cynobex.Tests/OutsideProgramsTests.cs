@@ -3,10 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Cynobex.Properties;
 using Xunit;
@@ -15,13 +13,6 @@ namespace Cynobex.Tests
 {
 	public class OutsideProgramsTests
 	{
-		static bool Until(Func<bool> done)
-		{
-			for (int i = 0; i < 50 && !done(); i++)
-				Thread.Sleep(100);
-			return done();
-		}
-
 		// A terminal this process started is named by its path.
 		static int[] Xterms()
 		{
@@ -31,12 +22,6 @@ namespace Cynobex.Tests
 		static string Source([CallerFilePath] string file = "")
 		{
 			return file;
-		}
-
-		static bool Listening(int port)
-		{
-			try { new TcpClient("localhost", port).Close(); return true; }
-			catch (SocketException) { return false; }
 		}
 
 		[Fact]
@@ -68,10 +53,10 @@ namespace Cynobex.Tests
 			API.FrmProject.ProjectObj.AutoStartDevServer = true;
 			API.FrmProject.CloseProject();
 			API.FrmProject.OpenProject(dir);
-			Assert.True(Until(() => Listening(18080)));
+			Assert.True(App.Wait(() => App.Listening(18080)));
 			Assert.Equal("42", new WebClient().DownloadString("http://localhost:18080/index.php"));
 			WebServer.Kill();
-			Assert.True(Until(() => !Listening(18080)));
+			Assert.True(App.Wait(() => !App.Listening(18080)));
 			API.FrmProject.CloseProject(true);
 		}
 
@@ -117,10 +102,10 @@ namespace Cynobex.Tests
 			File.WriteAllText(Path.Combine(dir, "a.html"), "dev");
 			API.FrmProject.OpenProject(dir);
 			Tools.StartDevServer();
-			Assert.True(Until(() => Listening(8081)));
+			Assert.True(App.Wait(() => App.Listening(8081)));
 			Assert.Equal("dev", new WebClient().DownloadString("http://localhost:8081/a.html"));
 			Tools.KillDevServer();
-			Assert.True(Until(() => !Listening(8081)));
+			Assert.True(App.Wait(() => !App.Listening(8081)));
 			API.FrmProject.CloseProject(true);
 		}
 
@@ -133,7 +118,7 @@ namespace Cynobex.Tests
 			int[] before = Xterms();
 			Tools.OpenConsole();
 			int term = 0;
-			Until(() => (term = Xterms().Except(before).FirstOrDefault()) != 0);
+			App.Wait(() => (term = Xterms().Except(before).FirstOrDefault()) != 0);
 			Process pwd = Process.Start(new ProcessStartInfo("readlink", "/proc/" + term + "/cwd") { UseShellExecute = false, RedirectStandardOutput = true });
 			Assert.Equal(dir, pwd.StandardOutput.ReadToEnd().Trim());
 			Process.GetProcessById(term).Kill();
@@ -150,7 +135,7 @@ namespace Cynobex.Tests
 			foreach (string version in new[] { "99.0", Application.ProductVersion })
 			{
 				Process server = Process.Start("python3", script + " " + version + " 18181");
-				Until(() => Listening(18181));
+				App.Wait(() => App.Listening(18181));
 				Assert.Equal(version == "99.0", Tools.NewVersionAvailable());
 				server.Kill();
 				server.WaitForExit();

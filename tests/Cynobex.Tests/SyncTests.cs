@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Cynobex.Properties;
 using Xunit;
@@ -29,9 +28,7 @@ namespace Cynobex.Tests
 			free.Stop();
 			ftpd = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -w -u web -P s3cret -d \"{served}\"") { UseShellExecute = false, RedirectStandardError = true });
 			ftpd.BeginErrorReadLine();
-			Wait(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } });
-			// Mono drops the exe config's user-scoped values, so the path is set as the config gives it.
-			FooSettings.Default.WinScpPath = "/usr/local/lib/winscp/WinSCP.com";
+			App.Wait(() => App.Listening(port));
 		}
 
 		public void Dispose()
@@ -48,11 +45,6 @@ namespace Cynobex.Tests
 		static string ConsoleText
 		{
 			get { return Find<TextBox>(API.FrmConsole, "txtOutput").Text; }
-		}
-
-		static void Wait(Func<bool> done)
-		{
-			for (int i = 0; i < 300 && !done(); i++) { Thread.Sleep(50); Application.DoEvents(); }
 		}
 
 		void AddDestination(FrmSync form, string password)
@@ -84,7 +76,7 @@ namespace Cynobex.Tests
 			timer.Start();
 			var menu = (ToolStripMenuItem)typeof(MainForm).GetField("mnProject", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
 			menu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Sync...").PerformClick();
-			Wait(() => ConsoleText.Length > before && ConsoleText.Substring(before).Contains("SYNC RESULT"));
+			App.Wait(() => ConsoleText.Length > before && ConsoleText.Substring(before).Contains("SYNC RESULT"));
 
 			Assert.Equal("<?php", File.ReadAllText(Path.Combine(served, "index.php")));
 			Assert.False(File.Exists(Path.Combine(served, ".cynobex")));
@@ -104,7 +96,7 @@ namespace Cynobex.Tests
 			AddDestination(form, "wrong");
 			int before = ConsoleText.Length;
 			Find<Button>(form, "btnTest").PerformClick();
-			Wait(() => ConsoleText.Length > before);
+			App.Wait(() => ConsoleText.Length > before);
 			form.Close();
 			Assert.Contains("530 Authentication failed", ConsoleText.Substring(before));
 		}
