@@ -262,9 +262,9 @@ namespace Cynobex
 				{
 					FrmEditor ed = form as FrmEditor;
 					API.FrmMain.ActivateMdiChild(form);
-					// Modified documents go through Save As, which shows a dialog for each one.
-					// Only unmodified ones with a path are saved in place.
-					if (ed.FilePath == "" || ed.syntaxBox.Document.Modified)
+					// Documents with a path are saved in place; only those without one go through
+					// Save As, which asks for a name.
+					if (ed.FilePath == "")
 						API.SaveDocumentAs();
 					else
 						API.SaveDocument();
@@ -332,16 +332,18 @@ namespace Cynobex
 			
 			if (API.SaveDialog.ShowDialog() == DialogResult.OK) {
 				
-				// The old path is removed, but the new path is not added to Editors here.
+				// The old path is replaced by the new one in Editors.
 				if(!String.IsNullOrEmpty(API.ActiveEditor.FilePath))
 					API.Editors.Remove(API.ActiveEditor.FilePath);
 				
 				API.ActiveEditor.FilePath = API.SaveDialog.FileName;
+				API.Editors.Add(API.ActiveEditor.FilePath);
 				API.ActiveEditor.FileName = Path.GetFileName(API.SaveDialog.FileName);
 				API.ActiveEditor.FileExtension = Path.GetExtension(API.SaveDialog.FileName);
 				API.ActiveEditor.ReadOnly = false;
 				API.ActiveEditor.InitSyntax();
 				API.ActiveEditor.SaveFile();
+				API.ActiveEditor.Text = API.ActiveEditor.FileName;
 				API.FrmMain.UpdateToolbar();
 				API.FrmMain.UpdateMenus();
 				

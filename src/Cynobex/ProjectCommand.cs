@@ -5,16 +5,20 @@ using System.Xml.Serialization;
 namespace Cynobex
 {
     /// <summary>
-    /// The DefaultValue attributes let XML serialization leave out default values; they do not set
-    /// them, so SaveActiveDocument still starts as false in code.
+    /// The DefaultValue attributes let XML serialization leave out default values; the backing
+    /// fields start each property at that value, so what is left out reads back the same.
     /// </summary>
     [Serializable]
     public class ProjectCommand
     {
         private string _CommandName = "New command";
+        private bool _SaveActiveDocument = true;
+        private string _WorkingDir = "";
+        private string _File = "";
+        private string _Arguments = "";
         
         [DefaultValue(true)]
-        public bool SaveActiveDocument { get; set; }
+        public bool SaveActiveDocument { get { return _SaveActiveDocument; } set { _SaveActiveDocument = value; } }
         
         [DefaultValue(false)]
         public bool OutputToActiveEditor { get; set; }
@@ -36,13 +40,13 @@ namespace Cynobex
         public string Name { get { return _CommandName; } set { _CommandName = value; } }
         
         [DefaultValue("")]
-        public string WorkingDir { get; set; }
+        public string WorkingDir { get { return _WorkingDir; } set { _WorkingDir = value; } }
         
         [DefaultValue("")]
-        public string File { get; set; }
+        public string File { get { return _File; } set { _File = value; } }
         
         [DefaultValue("")]
-        public string Arguments { get; set; }
+        public string Arguments { get { return _Arguments; } set { _Arguments = value; } }
         
         [DefaultValue(false)]
         public bool WaitToFinish { get; set; }

@@ -51,6 +51,23 @@ namespace Cynobex.Tests
 			return Application.OpenForms.Cast<Form>().Last(f => f.Text == title && f.Visible);
 		}
 
+		// Mono's save dialog is a form of its own: each one that opens is answered with the path that
+		// answer gives, or closed when that is null.
+		static System.Windows.Forms.Timer SaveDialogs(Func<string> answer)
+		{
+			var timer = new System.Windows.Forms.Timer { Interval = 200 };
+			timer.Tick += (s, e) => {
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && f.Controls.OfType<Button>().Any(b => b.Text == "Save"));
+				if (dialog == null) return;
+				string path = answer();
+				if (path == null) { dialog.Close(); return; }
+				dialog.Controls.OfType<ComboBox>().First(c => c.Text == API.SaveDialog.FileName).Text = path;
+				dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+			};
+			timer.Start();
+			return timer;
+		}
+
 		string Complete(string name, string text, int column, int row)
 		{
 			FrmEditor editor = Open(name, text);
@@ -75,6 +92,38 @@ namespace Cynobex.Tests
 			API.SaveDocument();
 			Assert.Equal("<?php\necho 21;\n", File.ReadAllText(editor.FilePath));
 			Assert.Equal("a.php", editor.Text);
+		}
+
+		[Fact]
+		public void SaveAllSavesEditedFilesInPlace()
+		{
+			FrmEditor a = Open("a.txt", "a"), b = Open("b.txt", "b");
+			foreach (FrmEditor editor in new[] { a, b })
+			{
+				Caret(editor, 1, 0);
+				editor.syntaxBox.Selection.Text = "2";
+			}
+			int dialogs = 0;
+			var timer = SaveDialogs(() => { dialogs++; return null; });
+			API.SaveAllDocuments();
+			timer.Stop();
+			Assert.Equal(0, dialogs);
+			Assert.Equal("a2", File.ReadAllText(a.FilePath));
+			Assert.Equal("b2", File.ReadAllText(b.FilePath));
+		}
+
+		[Fact]
+		public void ReopeningAFileSavedAsActivatesItsEditor()
+		{
+			FrmEditor editor = Open("b.txt", "b");
+			string renamed = Path.Combine(Path.GetDirectoryName(editor.FilePath), "b2.txt");
+			var timer = SaveDialogs(() => renamed);
+			API.SaveDocumentAs();
+			timer.Stop();
+			Assert.Equal("b2.txt", editor.Text);
+			Open("c.txt", "c");
+			API.OpenDocument(renamed);
+			Assert.Same(editor, API.ActiveEditor);
 		}
 
 		[Fact]

@@ -81,16 +81,25 @@ namespace Cynobex.Tests
 		}
 
 		[Fact]
-		public void FileCommandWritesItsOutputToTheConsole()
+		public void SavedProjectCommandsSaveFirstAndRunInTheProjectFolder()
 		{
 			Assert.NotNull(App.Main);
 			string dir = App.NewFolder(), file = Path.Combine(dir, "a.php");
 			File.WriteAllText(file, "<?php echo 1;");
 			API.FrmProject.OpenProject(dir);
+			API.FrmProject.ProjectObj.Commands.Add(new ProjectCommand { File = "php", Arguments = "-l {file}", SaveActiveDocument = true, OutputToConsole = true });
+			API.FrmProject.ProjectObj.Commands.Add(new ProjectCommand { File = "/bin/pwd", Arguments = "{file}", WorkingDir = "", OutputToConsole = true });
+			API.FrmProject.CloseProject();
+			API.FrmProject.OpenProject(dir);
 			API.OpenDocument(file);
-			Commands.RunCommand(new ProjectCommand { File = "php", Arguments = "-l {file}", WorkingDir = "", OutputToConsole = true });
-			Application.DoEvents();
-			Assert.Contains("No syntax errors detected in " + file, API.FrmConsole.Controls[0].Text);
+			API.ActiveEditor.syntaxBox.Document.Text = "<?php echo 2;";
+			foreach (ProjectCommand cmd in API.FrmProject.ProjectObj.Commands)
+				Commands.RunCommand(cmd);
+			Assert.Equal("<?php echo 2;", File.ReadAllText(file));
+			Control console = API.FrmConsole.Controls[0];
+			App.Wait(() => console.Text.Contains(dir + Environment.NewLine));
+			Assert.Contains("No syntax errors detected in " + file, console.Text);
+			Assert.Contains(dir + Environment.NewLine, console.Text);
 			API.FrmProject.CloseProject(true);
 		}
 
