@@ -108,8 +108,6 @@ namespace Cynobex
 		
 		public static List<string> GetProjectOpenFiles()
 		{
-			// The check is a substring match against the project path, so a file in a sibling
-			// folder whose name starts the same way also counts.
 			return Editors.Where(s => IsFileInProjectFolder(s)).ToList();
 		}
 		
@@ -151,7 +149,8 @@ namespace Cynobex
 			if(String.IsNullOrEmpty(FilePath) || String.IsNullOrEmpty(API.ActiveProjectPath))
 				return false;
 			
-			return (FilePath.IndexOf(API.ActiveProjectPath) > -1);
+			// The separator keeps out a sibling folder whose name starts the same way.
+			return (FilePath.IndexOf(API.ActiveProjectPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar) > -1);
 		}
 		
 		public static FrmEditor ActivateByFilePath(string FilePath)
@@ -286,9 +285,10 @@ namespace Cynobex
 					FrmEditor frmEditor = form as FrmEditor;
 					
 					// Close can be cancelled by the editor, for example when the user refuses to
-					// discard changes. The form is then disposed anyway if it still exists.
+					// discard changes; the form then stays open. A closed form that still exists is
+					// disposed.
 					frmEditor.Close();
-					if(!frmEditor.IsDisposed && !frmEditor.Disposing)
+					if(!frmEditor.IsDisposed && !frmEditor.Disposing && !frmEditor.Visible)
 					    frmEditor.Dispose();
 				}
 			}
@@ -349,7 +349,7 @@ namespace Cynobex
 				
 				// Only dialogs opened without an explicit directory update the project's
 				// remembered folder.
-				if (API.IsProjectOpen && string.IsNullOrEmpty(InitialDir)) API.FrmProject.ProjectObj.LastDialogDir = API.SaveDialog.InitialDirectory;
+				if (API.IsProjectOpen && string.IsNullOrEmpty(InitialDir)) API.FrmProject.ProjectObj.LastDialogDir = Path.GetDirectoryName(API.SaveDialog.FileName);
 			}
 		}
 	}

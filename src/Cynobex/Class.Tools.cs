@@ -162,18 +162,19 @@ namespace Cynobex
         {
             try
             {
-                System.Net.WebClient client = new System.Net.WebClient();
-
-                if (FooSettings.Default.UseWebProxy)
+                string appVersion;
+                using (System.Net.WebClient client = new System.Net.WebClient())
                 {
-                    WebProxy proxy = new WebProxy(FooSettings.Default.ProxyHost, FooSettings.Default.ProxyPort);
-                    proxy.Credentials = new NetworkCredential(FooSettings.Default.ProxyUser, FooSettings.Default.ProxyPassword);
-                    proxy.BypassProxyOnLocal = FooSettings.Default.ProxyBypassLocal;
-                    client.Proxy = proxy;
-                }
+                    if (FooSettings.Default.UseWebProxy)
+                    {
+                        WebProxy proxy = new WebProxy(FooSettings.Default.ProxyHost, FooSettings.Default.ProxyPort);
+                        proxy.Credentials = new NetworkCredential(FooSettings.Default.ProxyUser, FooSettings.Default.ProxyPassword);
+                        proxy.BypassProxyOnLocal = FooSettings.Default.ProxyBypassLocal;
+                        client.Proxy = proxy;
+                    }
 
-                string appVersion = client.DownloadString("http://www.editor-vendor.example/cynobex/version");
-                client.Dispose();
+                    appVersion = client.DownloadString("http://www.editor-vendor.example/cynobex/version");
+                }
                 
                 // Trimmed because the server text may end with a newline, which Version would
                 // reject.

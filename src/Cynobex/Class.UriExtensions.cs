@@ -10,8 +10,7 @@ namespace Cynobex
             // Returns empty for a null URI or one without user info, so callers never get null.
             if (uri == null || String.IsNullOrWhiteSpace(uri.UserInfo)) return string.Empty;
 
-            // Splits on every ':', so a password that itself contains ':' keeps only its first
-            // part.
+            // The user name ends at the first ':'.
             var credentials = uri.UserInfo.Split(':');
             return credentials.Any() ? credentials[0] : string.Empty;
         }
@@ -20,7 +19,8 @@ namespace Cynobex
         {
             if (uri == null || String.IsNullOrWhiteSpace(uri.UserInfo)) return string.Empty;
 
-            var credentials = uri.UserInfo.Split(':');
+            // Split at the first ':' only, so a password may itself contain ':'.
+            var credentials = uri.UserInfo.Split(new char[] { ':' }, 2);
             // A username with no ':' gives one element and so an empty password.
             return credentials.Count() > 1 ? credentials[1] : string.Empty;
         }

@@ -58,10 +58,12 @@ namespace Cynobex
                     WorkingDirectory = Path.GetDirectoryName(php),
                     RedirectStandardOutput = true
                 });
+                // The redirected output is drained, so a full pipe never blocks the server.
+                ServerProcess.BeginOutputReadLine();
 
                 //local host
                 if (host == "0.0.0.0")
-                    host = GetIp();
+                    try { host = GetIp(); } catch (Exception) { }
                 string str = String.Format("Web server started: {0}:{1} ({2})", host, port, root);
                 Toast.Show(str, 4000);
             }
@@ -78,6 +80,7 @@ namespace Cynobex
         public static void Kill()
         {
             if (Running) ServerProcess.Kill();
+            if (ServerProcess != null) ServerProcess.Dispose();
             // Cleared even when the process had already exited, so Running reads false afterwards.
             ServerProcess = null;
             API.FrmMain.UpdateToolbar();
@@ -120,9 +123,10 @@ namespace Cynobex
             psi.StandardOutputEncoding = Encoding.UTF8;
             psi.UseShellExecute = false;
             System.Diagnostics.Process proc = Process.Start(psi);
+            // stderr is drained in the background while stdout is read to its end here.
+            proc.BeginErrorReadLine();
             string output = "";
             string line = "";
-            // Reads stdout to its end. stderr is redirected but never read here.
             while((line = proc.StandardOutput.ReadLine())  != null)
             {
                 output += line + Environment.NewLine;

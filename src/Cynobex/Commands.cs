@@ -51,17 +51,19 @@ namespace Cynobex
         // A {file} command with no working directory runs from the project path.
         if (cmd.WorkingDir == "" && cmd.Arguments.Contains("{file}") && (API.ActiveEditor != null && API.ActiveEditor.FilePath != ""))
           processStartInfo.WorkingDirectory = API.FrmProject.GetProjectPath();
-        Process process = Process.Start(processStartInfo);
-        if (!cmd.OutputToActiveEditor && !cmd.OutputToConsole)
-          return;
-        // ReadToEnd blocks the calling thread until the tool closes its output. The output then
-        // replaces the whole active document.
-        string end = process.StandardOutput.ReadToEnd();
-        if (cmd.OutputToActiveEditor && API.ActiveEditor != null)
-          API.ActiveEditor.syntaxBox.Document.Text = end;
-        if (!cmd.OutputToConsole)
-          return;
-        API.FrmConsole.AddLines(end);
+        using (Process process = Process.Start(processStartInfo))
+        {
+          if (!cmd.OutputToActiveEditor && !cmd.OutputToConsole)
+            return;
+          // ReadToEnd blocks the calling thread until the tool closes its output. The output then
+          // replaces the whole active document.
+          string end = process.StandardOutput.ReadToEnd();
+          if (cmd.OutputToActiveEditor && API.ActiveEditor != null)
+            API.ActiveEditor.syntaxBox.Document.Text = end;
+          if (!cmd.OutputToConsole)
+            return;
+          API.FrmConsole.AddLines(end);
+        }
       }
       catch (Exception ex)
       {
@@ -92,7 +94,7 @@ namespace Cynobex
           string activeProjectName = API.ActiveProjectName;
           string str = !string.IsNullOrEmpty(API.FrmProject.ProjectObj.ZipPublishLocation) ? Path.GetFileName(API.FrmProject.ProjectObj.ZipPublishLocation) : activeProjectName + "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
           saveFileDialog.FileName = str;
-          saveFileDialog.InitialDirectory = string.IsNullOrEmpty(API.FrmProject.ProjectObj.ZipPublishLocation) ? API.ActiveProjectPath : API.FrmProject.ProjectObj.ZipPublishLocation;
+          saveFileDialog.InitialDirectory = string.IsNullOrEmpty(API.FrmProject.ProjectObj.ZipPublishLocation) ? API.ActiveProjectPath : Path.GetDirectoryName(API.FrmProject.ProjectObj.ZipPublishLocation);
           saveFileDialog.DefaultExt = "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
           saveFileDialog.Filter = string.Format("{0} files (*.{0})|*.{0}|All files (*.*)|*.*", Cynobex.Properties.FooSettings.Default.ZipFormat);
           if (saveFileDialog.ShowDialog() != DialogResult.OK)

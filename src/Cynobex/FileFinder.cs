@@ -67,10 +67,12 @@ namespace Cynobex
 			worker.WorkerSupportsCancellation = true;
 			
 			worker.DoWork += (object sender, DoWorkEventArgs e) => {
-				// This lowers the priority of a thread-pool thread, and the change is not reset
-				// when the work ends.
+				// This lowers the priority of a thread-pool thread, and the change is reset when
+				// the work ends.
+				ThreadPriority priority = Thread.CurrentThread.Priority;
 				if (LowPriority) Thread.CurrentThread.Priority = ThreadPriority.Lowest;
 				_Find();
+				Thread.CurrentThread.Priority = priority;
 			};
 			
 			worker.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs e) => {

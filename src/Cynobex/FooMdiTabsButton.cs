@@ -110,6 +110,14 @@ namespace Cynobex
 			this.SetButtonSize();
 		}
 		
+		protected override void Dispose(bool disposing)
+		{
+			// The font made in the constructor goes with the button.
+			Font font = this.Font;
+			base.Dispose(disposing);
+			if (disposing) font.Dispose();
+		}
+		
 		private void cB_Click(object sender, EventArgs e)
 		{
 			(this.Tag as Form).Close();
@@ -131,7 +139,8 @@ namespace Cynobex
 				// menu entries by their index in mnFile.
 				this.PerformClick();
 				
-				// mock file toolbar menu
+				// mock file toolbar menu, the previous one disposed
+				if (cm != null) cm.Dispose();
 				cm = new ContextMenu();
 				int i = 0;
 				

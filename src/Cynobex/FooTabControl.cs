@@ -25,22 +25,24 @@ namespace Cynobex
 			// Get the real bounds for the tab rectangle.
 			Rectangle r = GetTabRect(e.Index);
 			
-			// This is an equality test, so a tab that is selected and also has focus falls back to
-			// the unselected background.
-			if (e.State == DrawItemState.Selected) {
+			// A flag test, so a tab that is selected and also has focus keeps the selected
+			// background.
+			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
 			    // Set the text background color of the tabpage
 				textBrush = new SolidBrush(SystemColors.ControlText);
-				graph.FillRectangle(new SolidBrush(SystemColors.ControlLightLight), e.Bounds);
+				using (Brush back = new SolidBrush(SystemColors.ControlLightLight)) graph.FillRectangle(back, e.Bounds);
 			} else {
 				textBrush = new SolidBrush(SystemColors.ControlText);
-				graph.FillRectangle(new SolidBrush(SystemColors.Control), e.Bounds);			
+				using (Brush back = new SolidBrush(SystemColors.Control)) graph.FillRectangle(back, e.Bounds);
 			}
 			
 			Font f = System.Windows.Forms.Control.DefaultFont;
 			StringFormat sf = new StringFormat(); // Center the text from the tab.
 			sf.Alignment = StringAlignment.Center;
 			sf.LineAlignment = StringAlignment.Center;
-			graph.DrawString(tabPage.Text, f, textBrush, r, new StringFormat(sf));
+			graph.DrawString(tabPage.Text, f, textBrush, r, sf);
+			sf.Dispose();
+			textBrush.Dispose();
 		}
 		
 		protected override void Dispose(bool disposing)

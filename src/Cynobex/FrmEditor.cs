@@ -50,17 +50,21 @@ namespace Cynobex
             // A settings save reaches every open editor. Only the active one reloads at once; the
             // others set a flag and reload the next time they are activated, in
             // FrmEditorActivated.
-            Properties.FooSettings.Default.SettingsSaving += (param0, param1) => {
-                if (API.ActiveEditor == this)
-                    LoadSettings();
-                else
-                    PendingSettingsReload = true;
-            };
+            // FrmEditorFormClosed unsubscribes it again.
+            Properties.FooSettings.Default.SettingsSaving += SettingsSaving;
 
             if (Helpers.IsWInXp() || !Application.RenderWithVisualStyles)
                 this.contextMenu1.RenderMode = ToolStripRenderMode.System;
 
             syntaxBox.AutoListClear();
+        }
+
+        void SettingsSaving(object sender, CancelEventArgs e)
+        {
+            if (API.ActiveEditor == this)
+                LoadSettings();
+            else
+                PendingSettingsReload = true;
         }
 
         public string FilePathRelative
@@ -186,10 +190,9 @@ namespace Cynobex
             // it. Reading and writing with the same encoding preserves the file's original byte
             // form.
             this.Encoding = Helpers.DetectEncoding(this.FilePath); //for saving
-            TextReader tr = new StreamReader(this.FilePath, this.Encoding.Encoding);
-            string text = tr.ReadToEnd();
-            tr.Close();
-            tr.Dispose();
+            string text;
+            using (TextReader tr = new StreamReader(this.FilePath, this.Encoding.Encoding))
+                text = tr.ReadToEnd();
 
             //set filename
             this.FileName = System.IO.Path.GetFileName(this.FilePath);
@@ -236,7 +239,7 @@ namespace Cynobex
 
             // File watching is switched off during the write so this editor's own save is not
             // reported as a change by another program. The previous state is restored at the end,
-            // but if the write throws, it is not restored.
+            // or at once when the write throws.
             bool wasWatching = API.FrmProject.WatchFiles;
             string txt = this.syntaxBox.Document.Text;
             API.FrmProject.WatchFiles = false;
@@ -253,13 +256,21 @@ namespace Cynobex
                 txt = Helpers.ConvertLineEnding(this.syntaxBox.Document.Lines, this.LineFormat.Name);
             }
 
-            TextWriter tw = new StreamWriter(this.FilePath, false, this.Encoding.Encoding);
-            // NewLine only affects WriteLine calls. Write(txt) sends the text as already joined by
-            // ConvertLineEnding, so the line endings come from txt itself.
-            tw.NewLine = this.LineFormat.Code;
-            tw.Write(txt);
-            tw.Close();
-            tw.Dispose();
+            try
+            {
+                using (TextWriter tw = new StreamWriter(this.FilePath, false, this.Encoding.Encoding))
+                {
+                    // NewLine only affects WriteLine calls. Write(txt) sends the text as already
+                    // joined by ConvertLineEnding, so the line endings come from txt itself.
+                    tw.NewLine = this.LineFormat.Code;
+                    tw.Write(txt);
+                }
+            }
+            catch
+            {
+                API.FrmProject.WatchFiles = wasWatching;
+                throw;
+            }
 
             this.UpdateFileInfo();
             API.FrmMain.UpdateToolbar();
@@ -329,9 +340,10 @@ namespace Cynobex
         public void ReplaceCurrentWordText(string NewText)
         {
             CurrentWord = this.syntaxBox.Caret.CurrentWord;
-            // A valid selection takes priority and is replaced as it is. Otherwise the replacement
-            // covers exactly the current word's columns on its own row.
-            if (syntaxBox.Selection.IsValid)
+            // A valid selection takes priority and is replaced as it is, and with no word at the
+            // caret the text is inserted there. Otherwise the replacement covers exactly the
+            // current word's columns on its own row.
+            if (syntaxBox.Selection.IsValid || CurrentWord == null)
             {
                 syntaxBox.Selection.Text = NewText;
                 return;
@@ -599,7 +611,7 @@ namespace Cynobex
                     if(f.StartsWith(CurrentWord.Text.Trim()))
                     {
                         string[] arr = f.Split(new char[]{'='}, 2);
-                        if(arr.Length >= 1)
+                        if(arr.Length >= 2)
                             syntaxBox.AutoListAdd(arr[0], arr[0] + ": ", arr[1].Replace(",", Environment.NewLine), 0);
                     }
                 }
@@ -718,6 +730,7 @@ namespace Cynobex
             if(!String.IsNullOrEmpty(this.FilePath) && API.Editors.Contains(this.FilePath))
                 API.Editors.Remove(this.FilePath);
 
+            Properties.FooSettings.Default.SettingsSaving -= SettingsSaving;
             this.syntaxDocument1.Dispose();
             this.syntaxBox.Dispose();
             this.imageList1.Dispose();
@@ -730,7 +743,7 @@ namespace Cynobex
         {
             new FrmWebBrowser{
                 MdiParent = this.MdiParent,
-                CurrentUrl = Cynobex.Properties.FooSettings.Default.WebBrowserHome + "/?q=" + syntaxBox.Selection.Text.Trim()
+                CurrentUrl = Cynobex.Properties.FooSettings.Default.WebBrowserHome + "/?q=" + Uri.EscapeDataString(syntaxBox.Selection.Text.Trim())
             }.Show();
         }
 

@@ -200,7 +200,7 @@ namespace Cynobex
 
                 // The count check skips scrolling when the line no longer exists after the
                 // document shrank.
-                if (API.ActiveEditor.syntaxBox.Document.Lines.Length >= idx)
+                if (API.ActiveEditor.syntaxBox.Document.Lines.Length > idx)
                 {
                     API.ActiveEditor.syntaxBox.ScrollIntoView(idx);
                 }
@@ -323,22 +323,26 @@ namespace Cynobex
             }
             // A pinned or docked outline is rebuilt after another document is activated, through
             // the timer rather than at once.
-            API.FrmMain.MdiChildActivate += new EventHandler((s, x) =>
+            EventHandler mdiChildActivate = new EventHandler((s, x) =>
             {
                 if (chkPin.Checked || IsDocked)
                 {
                     trmDelayedParse.Start();
                 }
             });
+            API.FrmMain.MdiChildActivate += mdiChildActivate;
             
             // A pinned window follows the main window, hidden while it is minimized.
-            API.FrmMain.Resize += new EventHandler((s, x) =>
+            EventHandler resize = new EventHandler((s, x) =>
             {
                 if (chkPin.Checked && !IsDisposed && !IsDocked)
                 {
                     Visible = !(API.FrmMain.WindowState == FormWindowState.Minimized);
                 }
             });
+            API.FrmMain.Resize += resize;
+            // A disposed outline leaves the main window.
+            Disposed += (s, x) => { API.FrmMain.MdiChildActivate -= mdiChildActivate; API.FrmMain.Resize -= resize; };
 
             if (!IsDocked)
             {

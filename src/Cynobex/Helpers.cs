@@ -308,7 +308,9 @@ namespace Cynobex
                 Object value = rkApp.GetValue("Path");
                 if (value != null)
                     appPath = (string)value;
+                rkApp.Close();
             }
+            regKey.Close();
 
             if (appPath == "")
             {

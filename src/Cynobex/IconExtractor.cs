@@ -14,9 +14,12 @@ namespace Cynobex
             out IntPtr piSmallVersion, 
             int amountIcons );
 
+        [DllImport("user32.dll")]
+        static extern bool DestroyIcon(IntPtr handle);
+
         /// <summary>
-        /// Asks for one icon at the given index; an unused handle is never destroyed, and a zero
-        /// handle throws in FromHandle, which is caught and turned into null.
+        /// Asks for one icon at the given index and returns a copy of it, so both handles are
+        /// destroyed; a zero handle throws in FromHandle, which is caught and turned into null.
         /// </summary>
         public static Icon Extract (string file, int number, bool largeIcon)
         {
@@ -25,7 +28,10 @@ namespace Cynobex
                 IntPtr large;
                 IntPtr small;
                 ExtractIconEx(file, number, out large, out small, 1);
-                return Icon.FromHandle(largeIcon ? large : small);
+                Icon icon = (Icon)Icon.FromHandle(largeIcon ? large : small).Clone();
+                DestroyIcon(large);
+                DestroyIcon(small);
+                return icon;
             }
             catch
             {

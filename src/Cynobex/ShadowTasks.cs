@@ -48,6 +48,10 @@ namespace Cynobex
                 return;
 
             string[] lines = File.ReadAllLines(FileName);
+            // Entries of lines the file no longer has go as well.
+            foreach (string key in new List<string>(Todos.Keys))
+                if (key.StartsWith(FileName + "|"))
+                    Todos.Remove(key);
             for (int i = 0; i < lines.Length; i++)
             {
                 if (Todos.ContainsKey(FileName + "|" + i))

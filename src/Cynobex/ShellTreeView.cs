@@ -283,6 +283,9 @@ namespace Cynobex
             Node.isDirectory = Directory.Exists(e.FullPath);
             Node.FilePath = e.FullPath;
             SetNodeIcon(Node);
+            // A folder that arrives with contents gets the placeholder that lets it expand, as in AddNode.
+            if (Node.isDirectory && (Directory.GetFiles(e.FullPath).Length > 0 || Directory.GetDirectories(e.FullPath).Length > 0))
+                Node.Nodes.Add(new FileTreeNode("Loading..."));
             string ParentDir = Path.GetDirectoryName(e.FullPath);
             // Plain string comparison, so the event path and RootDir must be spelled the same for
             // a root-level item to match.
@@ -293,6 +296,7 @@ namespace Cynobex
                 else
                     RootNode.Nodes.Add(Node);
                 treeView1.SelectedNode = Node;
+                FileOperationInProgress = false;
                 return;
             }
             else

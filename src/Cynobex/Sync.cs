@@ -69,6 +69,8 @@ namespace Cynobex
             if (SDeleteNonExistant)
                 sync = "sync -delete" + sync.Substring("sync".Length);
 
+            if (SyncProcess != null)
+                SyncProcess.Dispose();
             SyncProcess = new Process();
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.FileName = FooSettings.Default.WinScpPath;

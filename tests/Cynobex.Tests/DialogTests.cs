@@ -50,11 +50,17 @@ namespace Cynobex.Tests
 			return dir;
 		}
 
-		static void TreeMenu(string path, string item)
+		static FileTreeNode[] Nodes(string path)
 		{
 			var tree = Get<ShellTreeView>(API.FrmProject, "shellTreeView1");
 			var view = Get<TreeView>(tree, "treeView1");
-			view.SelectedNode = new[] { view.Nodes[0] }.Concat(tree.GetAllNodes(view.Nodes[0])).Cast<FileTreeNode>().First(n => n.FilePath == path);
+			return new[] { view.Nodes[0] }.Concat(tree.GetAllNodes(view.Nodes[0])).Cast<FileTreeNode>().Where(n => n.FilePath == path).ToArray();
+		}
+
+		static void TreeMenu(string path, string item)
+		{
+			var tree = Get<ShellTreeView>(API.FrmProject, "shellTreeView1");
+			Get<TreeView>(tree, "treeView1").SelectedNode = Nodes(path).First();
 			Get<ToolStripMenuItem>(tree, item).PerformClick();
 		}
 
@@ -86,6 +92,21 @@ namespace Cynobex.Tests
 		}
 
 		[Fact]
+		public void FolderMovedIntoTheProjectShowsItsFiles()
+		{
+			string dir = Project(), outside = App.NewFolder();
+			API.FrmProject.Show();
+			File.WriteAllText(Path.Combine(outside, "x.txt"), "x");
+			Directory.Move(outside, Path.Combine(dir, "inc"));
+			App.Wait(() => Nodes(Path.Combine(dir, "inc")).Any());
+			FileTreeNode node = Nodes(Path.Combine(dir, "inc")).Single();
+			node.Expand();
+			Assert.Equal(new[] { "x.txt" }, node.Nodes.Cast<TreeNode>().Select(n => n.Text));
+			API.FrmProject.Hide();
+			API.FrmProject.CloseProject(true);
+		}
+
+		[Fact]
 		public void PropertiesShowTheFileSize()
 		{
 			string dir = Project();
@@ -109,6 +130,9 @@ namespace Cynobex.Tests
 			typeof(FrmTodo).GetMethod("OpenSelected", Hidden).Invoke(API.FrmTodo, null);
 			RichTextBox box = API.GetByFilePath(file).syntaxBox.Controls.OfType<RichTextBox>().First();
 			Assert.Equal(2, box.GetLineFromCharIndex(box.SelectionStart));
+			API.ActiveEditor.syntaxBox.Document.Text = "<?php\n";
+			API.SaveDocument();
+			Assert.Empty(ShadowTasks.Todos);
 			API.FrmTodo.Hide();
 			API.FrmProject.CloseProject(true);
 		}

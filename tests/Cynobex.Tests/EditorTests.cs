@@ -127,6 +127,23 @@ namespace Cynobex.Tests
 		}
 
 		[Fact]
+		public void CloseAllKeepsADocumentWhoseCloseIsCancelled()
+		{
+			FrmEditor editor = Open("a.txt", "a");
+			editor.syntaxBox.Selection.Text = "b";
+			var timer = new System.Windows.Forms.Timer { Interval = 200 };
+			timer.Tick += (s, e) => {
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+				if (dialog != null) dialog.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+			};
+			timer.Start();
+			API.CloseAllDocuments();
+			timer.Stop();
+			Assert.False(editor.IsDisposed);
+			Assert.Equal("ba", editor.syntaxBox.Document.Text);
+		}
+
+		[Fact]
 		public void FindsAndFindsNext()
 		{
 			FrmEditor editor = Open("a.css", "a { color: red; }\nb { color: blue; }\n");
@@ -213,6 +230,13 @@ namespace Cynobex.Tests
 		public void CompletesPhpFunctions()
 		{
 			Assert.Equal("strlen", Complete("a.php", "<?php\nstrl\n", 4, 1));
+			// Chosen once the caret is on an empty row: the name is put there.
+			FrmEditor editor = Open("b.php", "<?php\nstrl\n\n");
+			Caret(editor, 4, 1);
+			Key(editor, Keys.Control | Keys.Space);
+			Caret(editor, 0, 2);
+			Key(editor, Keys.Return);
+			Assert.Equal("strlen", editor.syntaxBox.Document.Lines[2]);
 		}
 
 		[Fact]

@@ -48,6 +48,8 @@ namespace Cynobex.Tests
 			Assert.NotNull(App.Main);
 			string dir = App.NewFolder();
 			File.WriteAllText(Path.Combine(dir, "index.php"), "<?php echo 6 * 7;");
+			// More output on the server's own stdout than a pipe holds.
+			File.WriteAllText(Path.Combine(dir, "log.php"), "<?php file_put_contents('php://stdout', str_repeat('x', 200000)); echo 'logged';");
 			FooSettings.Default.WebServerPort = 18080;
 			API.FrmProject.OpenProject(dir);
 			API.FrmProject.ProjectObj.AutoStartDevServer = true;
@@ -55,6 +57,9 @@ namespace Cynobex.Tests
 			API.FrmProject.OpenProject(dir);
 			Assert.True(App.Wait(() => App.Listening(18080)));
 			Assert.Equal("42", new WebClient().DownloadString("http://localhost:18080/index.php"));
+			var logged = System.Threading.Tasks.Task.Run(() => new WebClient().DownloadString("http://localhost:18080/log.php"));
+			Assert.True(logged.Wait(10000));
+			Assert.Equal("logged", logged.Result);
 			WebServer.Kill();
 			Assert.True(App.Wait(() => !App.Listening(18080)));
 			API.FrmProject.CloseProject(true);
