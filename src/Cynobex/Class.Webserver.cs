@@ -61,7 +61,7 @@ namespace Cynobex
                 // The redirected output is drained, so a full pipe never blocks the server.
                 ServerProcess.BeginOutputReadLine();
 
-                //local host
+                //local host; without an IPv4 address the message keeps the host as set
                 if (host == "0.0.0.0")
                     try { host = GetIp(); } catch (Exception) { }
                 string str = String.Format("Web server started: {0}:{1} ({2})", host, port, root);

@@ -113,9 +113,9 @@ namespace Cynobex
 		protected override void Dispose(bool disposing)
 		{
 			// The font made in the constructor goes with the button.
-			Font font = this.Font;
+			Font font = disposing ? this.Font : null;
 			base.Dispose(disposing);
-			if (disposing) font.Dispose();
+			if (font != null) font.Dispose();
 		}
 		
 		private void cB_Click(object sender, EventArgs e)

@@ -49,8 +49,7 @@ namespace Cynobex
 
             // A settings save reaches every open editor. Only the active one reloads at once; the
             // others set a flag and reload the next time they are activated, in
-            // FrmEditorActivated.
-            // FrmEditorFormClosed unsubscribes it again.
+            // FrmEditorActivated. FrmEditorFormClosed unsubscribes the handler again.
             Properties.FooSettings.Default.SettingsSaving += SettingsSaving;
 
             if (Helpers.IsWInXp() || !Application.RenderWithVisualStyles)
