@@ -30,10 +30,12 @@ namespace Cynobex
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
 			    // Set the text background color of the tabpage
 				textBrush = new SolidBrush(SystemColors.ControlText);
-				using (Brush back = new SolidBrush(SystemColors.ControlLightLight)) graph.FillRectangle(back, e.Bounds);
+				using (Brush back = new SolidBrush(SystemColors.ControlLightLight))
+					graph.FillRectangle(back, e.Bounds);
 			} else {
 				textBrush = new SolidBrush(SystemColors.ControlText);
-				using (Brush back = new SolidBrush(SystemColors.Control)) graph.FillRectangle(back, e.Bounds);
+				using (Brush back = new SolidBrush(SystemColors.Control))
+					graph.FillRectangle(back, e.Bounds);
 			}
 			
 			Font f = System.Windows.Forms.Control.DefaultFont;

@@ -342,7 +342,11 @@ namespace Cynobex
             });
             API.FrmMain.Resize += resize;
             // A disposed outline leaves the main window.
-            Disposed += (s, x) => { API.FrmMain.MdiChildActivate -= mdiChildActivate; API.FrmMain.Resize -= resize; };
+            Disposed += new EventHandler((s, x) =>
+            {
+                API.FrmMain.MdiChildActivate -= mdiChildActivate;
+                API.FrmMain.Resize -= resize;
+            });
 
             if (!IsDocked)
             {

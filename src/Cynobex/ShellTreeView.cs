@@ -283,7 +283,8 @@ namespace Cynobex
             Node.isDirectory = Directory.Exists(e.FullPath);
             Node.FilePath = e.FullPath;
             SetNodeIcon(Node);
-            // A folder that arrives with contents gets the placeholder that lets it expand, as in AddNode.
+            // A folder that arrives with contents gets the placeholder that lets it expand, as in
+            // AddNode.
             if (Node.isDirectory && (Directory.GetFiles(e.FullPath).Length > 0 || Directory.GetDirectories(e.FullPath).Length > 0))
                 Node.Nodes.Add(new FileTreeNode("Loading..."));
             string ParentDir = Path.GetDirectoryName(e.FullPath);
