@@ -51,30 +51,30 @@ namespace Cynobex
 
             // DevServer is expected next to the data folder, with "Cynobex" in the path replaced by
             // "DevServer".
-            string window = Helpers.DATA_ROOT.Replace("Cynobex", "DevServer");
+            string devServerDir = Helpers.DATA_ROOT.Replace("Cynobex", "DevServer");
 
 
-            string setting = window + "\\DevServer.exe";
+            string devServerExe = devServerDir + "\\DevServer.exe";
 
-            string arguments = window + "\\DevServer.ini";
+            string iniPath = devServerDir + "\\DevServer.ini";
 
-            if (!System.IO.File.Exists(setting))
+            if (!System.IO.File.Exists(devServerExe))
             {
                 Helpers.Alert("Dev server not installed or default installation path invalid!" + Environment.NewLine + "Go to: www.editor-vendor.example and download installation package.", true);
                 return;
             }
 
-            IniFile ini = new IniFile(arguments);
-            string DevServer = ini.ReadValue("CONFIG", "php", "");
-            string websetting = ini.ReadValue("CONFIG", "host", "localhost");
-            string p = ini.ReadValue("CONFIG", "port", "80");
-            string sync = ini.ReadValue("CONFIG", "path", "");
+            IniFile ini = new IniFile(iniPath);
+            string php = ini.ReadValue("CONFIG", "php", "");
+            string host = ini.ReadValue("CONFIG", "host", "localhost");
+            string port = ini.ReadValue("CONFIG", "port", "80");
+            string path = ini.ReadValue("CONFIG", "path", "");
 
             System.Diagnostics.Process.Start(new ProcessStartInfo
             {
-                WorkingDirectory = window,
-                FileName = setting,
-                Arguments = DevServer + ";" + websetting + ";" + p + ";" + (API.IsProjectOpen ? API.ActiveProjectPath : sync)
+                WorkingDirectory = devServerDir,
+                FileName = devServerExe,
+                Arguments = php + ";" + host + ";" + port + ";" + (API.IsProjectOpen ? API.ActiveProjectPath : path)
             });
         }
 
@@ -162,7 +162,7 @@ namespace Cynobex
         {
             try
             {
-                string appVersion;
+                string serverVersion;
                 using (System.Net.WebClient client = new System.Net.WebClient())
                 {
                     if (FooSettings.Default.UseWebProxy)
@@ -173,14 +173,14 @@ namespace Cynobex
                         client.Proxy = proxy;
                     }
 
-                    appVersion = client.DownloadString("http://www.editor-vendor.example/cynobex/version");
+                    serverVersion = client.DownloadString("http://www.editor-vendor.example/cynobex/version");
                 }
                 
                 // Trimmed because the server text may end with a newline, which Version would
                 // reject.
-                Version devVersion = new Version(appVersion.Trim());
-                Version appliedVersion = new Version(Application.ProductVersion);
-                if (devVersion.CompareTo(appliedVersion) > 0)
+                Version latestVersion = new Version(serverVersion.Trim());
+                Version currentVersion = new Version(Application.ProductVersion);
+                if (latestVersion.CompareTo(currentVersion) > 0)
                 {
                     return true;
                 }
@@ -214,10 +214,10 @@ namespace Cynobex
             {
                 try
                 {
-                    string activeEditor = API.ActiveEditor.FilePath;
+                    string activeFile = API.ActiveEditor.FilePath;
                     string cmpFile = F.SelectedFile;
                     // Both paths are quoted so spaces in them survive as single arguments.
-                    Process.Start(FooSettings.Default.FileCompareTool, @"""" + activeEditor + @""" """ + cmpFile + @"""");
+                    Process.Start(FooSettings.Default.FileCompareTool, @"""" + activeFile + @""" """ + cmpFile + @"""");
                 }
                 catch (Exception ex)
                 {
