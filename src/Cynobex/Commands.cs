@@ -22,16 +22,16 @@ namespace Cynobex
         if (cmd.SaveActiveDocument && API.ActiveEditor != null && API.ActiveEditor.FilePath != "")
           API.SaveDocument();
         ProcessStartInfo processStartInfo = new ProcessStartInfo();
-        string str1 = API.ActiveEditor == null ? "" : API.ActiveEditor.FilePath;
+        string activeFilePath = API.ActiveEditor == null ? "" : API.ActiveEditor.FilePath;
         string activeProjectPath = API.FrmProject.GetProjectPath();
-        string str2 = !string.IsNullOrEmpty(cmd.Arguments) ? cmd.Arguments : "";
+        string arguments = !string.IsNullOrEmpty(cmd.Arguments) ? cmd.Arguments : "";
         // Placeholders become quoted paths. For example "-l {file}" with C:\my site\a.php gives -l
         // "C:\my site\a.php". With no active editor, {file} becomes "".
-        string str3 = str2.Replace("{file}", "\"" + str1 + "\"");
-        string str4 = str3.Replace("{project}", "\"" + activeProjectPath + "\"");
+        arguments = arguments.Replace("{file}", "\"" + activeFilePath + "\"");
+        arguments = arguments.Replace("{project}", "\"" + activeProjectPath + "\"");
         processStartInfo.FileName = cmd.File;
         if (cmd.Arguments != "")
-          processStartInfo.Arguments = str4;
+          processStartInfo.Arguments = arguments;
         if (!string.IsNullOrEmpty(cmd.WorkingDir))
           processStartInfo.WorkingDirectory = cmd.WorkingDir;
         processStartInfo.UseShellExecute = cmd.UseShellExecute;
@@ -92,8 +92,7 @@ namespace Cynobex
             saveFileDialog.RestoreDirectory = true;
           saveFileDialog.Title = "Export project ZIP";
           string activeProjectName = API.ActiveProjectName;
-          string str = !string.IsNullOrEmpty(API.FrmProject.ProjectObj.ZipPublishLocation) ? Path.GetFileName(API.FrmProject.ProjectObj.ZipPublishLocation) : activeProjectName + "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
-          saveFileDialog.FileName = str;
+          saveFileDialog.FileName = !string.IsNullOrEmpty(API.FrmProject.ProjectObj.ZipPublishLocation) ? Path.GetFileName(API.FrmProject.ProjectObj.ZipPublishLocation) : activeProjectName + "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
           saveFileDialog.InitialDirectory = string.IsNullOrEmpty(API.FrmProject.ProjectObj.ZipPublishLocation) ? API.ActiveProjectPath : Path.GetDirectoryName(API.FrmProject.ProjectObj.ZipPublishLocation);
           saveFileDialog.DefaultExt = "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
           saveFileDialog.Filter = string.Format("{0} files (*.{0})|*.{0}|All files (*.*)|*.*", Cynobex.Properties.FooSettings.Default.ZipFormat);
@@ -103,9 +102,9 @@ namespace Cynobex
           string fileName = saveFileDialog.FileName;
           // With timestamps on, "site.zip" becomes "site_<timestamp>.zip", where the timestamp is
           // the project's last change. Every occurrence of ".zip" in the path is replaced.
-          string str1 = "_" + Tools.GetTimestamp(API.FrmProject.ProjectObj.LastChange).ToString() + "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
+          string timestampedExtension = "_" + Tools.GetTimestamp(API.FrmProject.ProjectObj.LastChange) + "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
           if (Cynobex.Properties.FooSettings.Default.AddTimestampOnArchiveExport)
-            fileName = fileName.Replace("." + Cynobex.Properties.FooSettings.Default.ZipFormat, str1);
+            fileName = fileName.Replace("." + Cynobex.Properties.FooSettings.Default.ZipFormat, timestampedExtension);
           // No file list follows the archive name, so 7-Zip archives the working directory, which
           // is the project folder.
           cmd.Arguments = string.Format("a \"{0}\"", fileName);
@@ -143,8 +142,7 @@ namespace Cynobex
             openFileDialog.RestoreDirectory = true;
           openFileDialog.Title = "Import project ZIP";
           string activeProjectName = API.ActiveProjectName;
-          string str = !string.IsNullOrEmpty(API.FrmProject.ProjectObj.ZipPublishLocation) ? Path.GetFileName(API.FrmProject.ProjectObj.ZipPublishLocation) : activeProjectName + "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
-          openFileDialog.FileName = str;
+          openFileDialog.FileName = !string.IsNullOrEmpty(API.FrmProject.ProjectObj.ZipPublishLocation) ? Path.GetFileName(API.FrmProject.ProjectObj.ZipPublishLocation) : activeProjectName + "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
           openFileDialog.InitialDirectory = string.IsNullOrEmpty(API.FrmProject.ProjectObj.ZipPublishLocation) ? API.ActiveProjectPath : Path.GetDirectoryName(API.FrmProject.ProjectObj.ZipPublishLocation);
           openFileDialog.DefaultExt = "." + Cynobex.Properties.FooSettings.Default.ZipFormat;
           openFileDialog.Filter = string.Format("{0} files (*.{0})|*.{0}|All files (*.*)|*.*", Cynobex.Properties.FooSettings.Default.ZipFormat);
