@@ -22,7 +22,7 @@ public static class Crypto
       aes.IV = rfc2898DeriveBytes.GetBytes(16);
       using (MemoryStream memoryStream = new MemoryStream())
       {
-        using (CryptoStream cryptoStream = new CryptoStream((Stream) memoryStream, aes.CreateEncryptor(), CryptoStreamMode.Write))
+        using (CryptoStream cryptoStream = new CryptoStream(memoryStream, aes.CreateEncryptor(), CryptoStreamMode.Write))
         {
           cryptoStream.Write(bytes, 0, bytes.Length);
           cryptoStream.Close();
@@ -45,7 +45,7 @@ public static class Crypto
       aes.IV = rfc2898DeriveBytes.GetBytes(16);
       using (MemoryStream memoryStream = new MemoryStream())
       {
-        using (CryptoStream cryptoStream = new CryptoStream((Stream) memoryStream, aes.CreateDecryptor(), CryptoStreamMode.Write))
+        using (CryptoStream cryptoStream = new CryptoStream(memoryStream, aes.CreateDecryptor(), CryptoStreamMode.Write))
         {
           cryptoStream.Write(buffer, 0, buffer.Length);
           // With a wrong password, the padding check here usually throws CryptographicException.

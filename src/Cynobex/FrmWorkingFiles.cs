@@ -46,11 +46,11 @@ namespace Cynobex
         {
           ListBoxItem listBoxItem = new ListBoxItem();
           listBoxItem.Text = mdiChild.Text;
-          listBoxItem.Value = (object) mdiChild;
-          this.listBox1.Items.Add((object) listBoxItem);
+          listBoxItem.Value = mdiChild;
+          this.listBox1.Items.Add(listBoxItem);
           // Preselecting the active document lets Enter or a double-click return to it unchanged.
           if (API.FrmMain.ActiveMdiChild == mdiChild)
-            this.listBox1.SelectedItem = (object) listBoxItem;
+            this.listBox1.SelectedItem = listBoxItem;
         }
       }
       this.listBox1.EndUpdate();
@@ -104,9 +104,8 @@ namespace Cynobex
       get
       {
         CreateParams createParams = base.CreateParams;
-        // 512 is the value of CP_NOCLOSE_BUTTON. As a window-class style it removes the close
-        // command from the title bar.
-        createParams.ClassStyle |= 512;
+        // As a window-class style, CP_NOCLOSE_BUTTON removes the close command from the title bar.
+        createParams.ClassStyle |= CP_NOCLOSE_BUTTON;
         return createParams;
       }
     }
@@ -162,8 +161,8 @@ namespace Cynobex
       this.AutoScaleMode = AutoScaleMode.Font;
       this.BackgroundImageLayout = ImageLayout.Stretch;
       this.ClientSize = new Size(444, 371);
-      this.Controls.Add((Control) this.searchTextBox1);
-      this.Controls.Add((Control) this.listBox1);
+      this.Controls.Add(this.searchTextBox1);
+      this.Controls.Add(this.listBox1);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.Icon = Cynobex.Properties.Resources.document;
       this.KeyPreview = true;

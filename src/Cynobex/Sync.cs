@@ -83,24 +83,24 @@ namespace Cynobex
             // username and then the password from the same stdin.
             SyncProcess.Start();
 
-            var winscpProcess = SyncProcess.StandardInput;
+            var winscpInput = SyncProcess.StandardInput;
             try
             {
-                if (winscpProcess.BaseStream.CanWrite)
+                if (winscpInput.BaseStream.CanWrite)
                 {
-                    winscpProcess.WriteLine("open " + String.Format("{0}://{1}", SDest.Protocol.ToLower(), SDest.Hostname.Trim()));
-                    winscpProcess.WriteLine(SDest.Username.Trim());
-                    winscpProcess.WriteLine(SDest.Password);
-                    winscpProcess.WriteLine(sync);
-                    winscpProcess.WriteLine("close");
+                    winscpInput.WriteLine("open " + String.Format("{0}://{1}", SDest.Protocol.ToLower(), SDest.Hostname.Trim()));
+                    winscpInput.WriteLine(SDest.Username.Trim());
+                    winscpInput.WriteLine(SDest.Password);
+                    winscpInput.WriteLine(sync);
+                    winscpInput.WriteLine("close");
                 }
             }
             finally
             {
                 // Disposing stdin closes the stream so WinSCP sees end of input and exits. Without
                 // that, ReadToEnd below would not return.
-                if (winscpProcess != null)
-                    ((IDisposable)winscpProcess).Dispose();
+                if (winscpInput != null)
+                    winscpInput.Dispose();
             }
             StatusMessage = SyncProcess.StandardOutput.ReadToEnd();
 
@@ -142,14 +142,14 @@ namespace Cynobex
             SyncProcess.Start();
 
             // The using block closes stdin before the read below, which lets WinSCP finish.
-            using (StreamWriter winscpProcess = SyncProcess.StandardInput)
+            using (StreamWriter winscpInput = SyncProcess.StandardInput)
             {
-                if (winscpProcess.BaseStream.CanWrite)
+                if (winscpInput.BaseStream.CanWrite)
                 {
-                    winscpProcess.WriteLine("open " + String.Format("{0}://{1}", Dest.Protocol.ToLower(), Dest.Hostname.Trim()));
-                    winscpProcess.WriteLine(Dest.Username.Trim());
-                    winscpProcess.WriteLine(Dest.Password);
-                    winscpProcess.WriteLine("close");
+                    winscpInput.WriteLine("open " + String.Format("{0}://{1}", Dest.Protocol.ToLower(), Dest.Hostname.Trim()));
+                    winscpInput.WriteLine(Dest.Username.Trim());
+                    winscpInput.WriteLine(Dest.Password);
+                    winscpInput.WriteLine("close");
                 }
             }
             string TestResult = SyncProcess.StandardOutput.ReadToEnd();
