@@ -96,21 +96,21 @@ namespace Cynobex
 			
 			// Removing and disposing the button here keeps the tab list in step with the open
 			// forms.
-			chld.FormClosed += ((param0, param1) => {
+			chld.FormClosed += ((s, x) => {
 			                    	this.MdiChildern.Remove(chld);
 			                    	this.Controls.Remove(btn);
 									btn.Dispose();
 			                    });
 			
-			chld.VisibleChanged += ((param0, param1) => {
+			chld.VisibleChanged += ((s, x) => {
 			                        	btn.Visible = chld.Visible;
 			                        });
 			
-			chld.TextChanged += ((param0, param1) => {
+			chld.TextChanged += ((s, x) => {
 			                     	btn.Text = chld.Text;
 			                     	btn.SetButtonSize();
 			                     });
-			btn.MouseDown += ((param0, param1) => {
+			btn.MouseDown += ((s, x) => {
 			                     	API.FrmMain.ActivateMdiChild(chld);
 			                     });
 			

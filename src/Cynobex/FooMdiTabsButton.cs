@@ -78,7 +78,7 @@ namespace Cynobex
 			this.AutoEllipsis = true;
 			this.Height = 32;
 			this.FlatAppearance.MouseOverBackColor = SystemColors.Control;
-			this.Font = new Font("Arial", (float)10);
+			this.Font = new Font("Arial", 10F);
 			// This overrides the alignment chosen two lines above, so the text is always
 			// left-aligned.
 			this.TextAlign = ContentAlignment.MiddleLeft;
@@ -146,11 +146,11 @@ namespace Cynobex
 				
 				// These are positions in mnFile.DropDownItems, not command IDs. Reordering the
 				// File menu changes which items appear here.
-				int[] ignoreMnu = new int[]{ 3, 6, 7, 11, 12, 13, 14, 23, 24 };
+				int[] mirroredMnu = new int[]{ 3, 6, 7, 11, 12, 13, 14, 23, 24 };
 				
 				foreach (ToolStripItem itm in API.FrmMain.mnFile.DropDownItems)
 				{
-					if (ignoreMnu.Contains(i))
+					if (mirroredMnu.Contains(i))
 					{
 						MenuItem mi = cm.MenuItems.Add(itm.Text);
 						mi.Enabled = itm.Enabled;
